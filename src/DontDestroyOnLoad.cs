@@ -1,0 +1,11 @@
+/*
+ * Keeps the object holding this component alive across scene loads.
+ */
+using UnityEngine;
+
+public class DontDestroyOnLoad : MonoBehaviour {
+
+	void Awake () {
+		DontDestroyOnLoad(gameObject);
+	}
+}

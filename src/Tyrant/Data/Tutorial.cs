@@ -1,0 +1,19 @@
+using DorvaDex.Data;
+using System.Collections.Generic;
+
+namespace Tyrant.Data
+{
+	/// <summary>
+	/// Completion and Steps start null here, and TutorialMapper always assigns both.
+	/// </summary>
+	public class Tutorial : XmlObject
+	{
+		public Tutorial ()
+		{
+		}
+
+		public List<TutorialFlaqReq> Completion {get;set;}
+		public List<TutorialStep> Steps {get;set;}
+	}
+
+}
