@@ -10,7 +10,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine.Serialization;
-using DorvaDex.MilaNex;
+using static DorvaDex.MilaNex;
 using DorvaDex.Data;
 
 public class AppInfo : ScriptableObject
@@ -189,15 +189,15 @@ public class AppInfo : ScriptableObject
 
 	[Header("App Data")]
 	[SerializeField]
-	public string appName;
+	public string appName = "";
 	[SerializeField]
-	string keyName;
+	string keyName = "";
 
 	[Header("Packet Zoom")]
 	[SerializeField]
-	public string packetZoomAppID;
+	public string packetZoomAppID = "";
 	[SerializeField]
-	public string packetZoomApiKey;
+	public string packetZoomApiKey = "";
 	#endregion
 
 	#region UCB Data

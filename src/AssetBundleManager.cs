@@ -6,8 +6,7 @@ using System.IO;
 
 using DorvaDex;
 using DorvaDex.Data;
-using DorvaDex.MilaNex;
-using SLog = DorvaDex.MilaNex.EllezaLog;
+using static DorvaDex.MilaNex;
 
 using JsonExtensions = DorvaDex.Data.JSONObjectExtension_ServiceData;
 

@@ -6,8 +6,7 @@ using System;
 using System.Collections.Generic;
 
 using DorvaDex;
-using DorvaDex.MilaNex;
-using SLog = DorvaDex.MilaNex.EllezaLog;
+using static DorvaDex.MilaNex;
 
 using DorvaDex.Data;
 

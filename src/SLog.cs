@@ -36,7 +36,7 @@ public class SLog {
 	/// type.
 	/// </summary>
 	public class IronSource : _Log<SLog.IronSource> { }
-	public class Assets : _Log<SLog.Assets> { }
+	public class Assets : _Log<SLog.Assets> { public const int BUNDLE_NOT_FOUND = ErrorReporting.Code.ASSET_BUNDLE_ERROR; }
 	public class Build : _Log<SLog.Build> { }
 	public class Default : _Log<SLog.Default> { }
 	public class Manager : _Log<SLog.Manager> { }

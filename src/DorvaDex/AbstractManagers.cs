@@ -114,6 +114,8 @@ namespace DorvaDex
 		virtual protected void BeginLogin_Webplayer(){}
 		virtual protected void BeginLogin_WebGL(){}
 
+		protected virtual bool IsWaitingForLogins { get { return false; } }
+
 
 		/*        RESPONSE HANDLING       */
 
@@ -209,7 +211,7 @@ namespace DorvaDex
 					totalManagersCount++;
 					IManager iManager = AcquireComponent(p, attr);
 					allManagers.Add (iManager);
-					p.SetValue(this, iManager, null);
+					p.DeclaringType.GetProperty(p.Name, BindingFlags.Static | BindingFlags.Public).SetValue(null, iManager, null);
 
 					// build dependency order list
 					if (attr.InitStage.HasValue)
@@ -250,6 +252,9 @@ namespace DorvaDex
 		{					
 			// Waiting one frame lets other objects finish Awake before any Startup runs.
 			yield return null;
+			while (IsWaitingForLogins) {
+				yield return null;
+			}
 
 			for (int i = 0; i < initializationOrder.Count; i++)
 			{				
@@ -414,7 +419,7 @@ namespace DorvaDex
 				
 				if (attrs.Length > 0)
 				{
-					p.SetValue(this, null, null);
+					p.DeclaringType.GetProperty(p.Name, BindingFlags.Static | BindingFlags.Public).SetValue(null, null, null);
 				}
 			}
 			

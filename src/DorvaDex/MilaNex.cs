@@ -3,7 +3,6 @@ using UnityEngine;
 using US = UnityEngine.Debug;
 using System.Diagnostics;
 using System;
-using UnityEngine.EventSystems;
 #if UNITY_EDITOR
 using UnityEditor;
 #endif

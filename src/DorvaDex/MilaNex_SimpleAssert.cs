@@ -4,7 +4,6 @@ using US = UnityEngine.Debug;
 using System.Diagnostics;
 using System;
 using System.Collections.Generic;
-using UnityEngine.EventSystems;
 #if UNITY_EDITOR
 using UnityEditor;
 #endif

@@ -1,0 +1,89 @@
+/*
+ * Keeps the data of the server's replies, each reply's fields over the earlier ones, and reads a
+ * value by its path of field names separated by '\'.
+ */
+using UnityEngine;
+using DorvaDex.Data;
+
+public class DataManager : AbstractManager
+{
+	public class JSONData
+	{
+		public string StringValue = string.Empty;
+		public int IntValue;
+	}
+
+	JSONObject _data = new JSONObject(JSONObject.Type.OBJECT);
+
+	public override void PreInit()
+	{
+	}
+
+	public override void Startup()
+	{
+		_status = TManagerStatus.Started;
+	}
+
+	public override void Shutdown()
+	{
+		_status = TManagerStatus.Shutdown;
+	}
+
+	public override void OnAPIResponse(JSONObject json)
+	{
+		if (json == null || json.type != JSONObject.Type.OBJECT)
+		{
+			return;
+		}
+		JSONObject merged = new JSONObject(JSONObject.Type.OBJECT);
+		foreach (string key in _data.keys)
+		{
+			if (!json.HasField(key))
+			{
+				merged.AddField(key, _data.GetField(key));
+			}
+		}
+		for (int i = 0; i < json.keys.Count; i++)
+		{
+			merged.AddField(json.keys[i], json.list[i]);
+		}
+		_data = merged;
+	}
+
+	/// <summary>
+	/// The value at the path; empty text and 0 when it is absent.
+	/// </summary>
+	public JSONData GetJSONData(string path)
+	{
+		JSONData result = new JSONData();
+		JSONObject node = _data;
+		foreach (string name in path.Split('\\'))
+		{
+			node = node.GetField(name);
+			if (node == null)
+			{
+				return result;
+			}
+		}
+		if (node.type == JSONObject.Type.STRING)
+		{
+			result.StringValue = node.str ?? string.Empty;
+			int.TryParse(result.StringValue, out result.IntValue);
+		}
+		else if (node.type == JSONObject.Type.NUMBER)
+		{
+			result.IntValue = (int)node.n;
+			result.StringValue = node.n.ToString(System.Globalization.CultureInfo.InvariantCulture);
+		}
+		else if (node.type == JSONObject.Type.BOOL)
+		{
+			result.IntValue = node.b ? 1 : 0;
+			result.StringValue = node.b ? "true" : "false";
+		}
+		else
+		{
+			result.StringValue = node.ToString();
+		}
+		return result;
+	}
+}

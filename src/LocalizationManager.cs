@@ -1,0 +1,45 @@
+/*
+ * Looks up the game's texts by key in the table Resources/Localization (a JSON object of key to
+ * text). An unknown key gives itself back.
+ */
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LocalizationManager : AbstractManager
+{
+	Dictionary<string, string> _table = new Dictionary<string, string>();
+
+	public override void PreInit()
+	{
+		TextAsset table = Resources.Load<TextAsset>("Localization");
+		if (table != null)
+		{
+			_table = new JSONObject(table.text).ToDictionary();
+		}
+	}
+
+	public override void Startup()
+	{
+		_status = TManagerStatus.Started;
+	}
+
+	public override void Shutdown()
+	{
+		_status = TManagerStatus.Shutdown;
+	}
+
+	public string Lookup(string key)
+	{
+		string text;
+		if (key != null && _table.TryGetValue(key, out text))
+		{
+			return text;
+		}
+		return key;
+	}
+
+	public string FormatLookup(string key, params object[] args)
+	{
+		return string.Format(Lookup(key), args);
+	}
+}
