@@ -205,7 +205,7 @@ namespace UnityEngine
 				if (!File.Exists(json)) return null;
 				ScriptableObject so = ScriptableObject.CreateInstance(type);
 				so.name = Path.GetFileName(path);
-				JsonFields.Fill(so, File.ReadAllText(json));
+				JsonUtility.FromJsonOverwrite(File.ReadAllText(json), so);
 				return so;
 			}
 			if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
@@ -236,35 +236,9 @@ namespace UnityEngine
 	/// <summary>Fills an object's serialized fields from JSON, like JsonUtility.FromJsonOverwrite.</summary>
 	public static class JsonUtility
 	{
-		public static void FromJsonOverwrite(string json, object target) { JsonFields.Fill(target, json); }
-	}
-
-	static class JsonFields
-	{
-		internal static void Fill(object target, string json)
+		public static void FromJsonOverwrite(string json, object target)
 		{
-			using (JsonDocument doc = JsonDocument.Parse(json))
-			{
-				for (Type t = target.GetType(); t != null && t != typeof(Object); t = t.BaseType)
-				{
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-						JsonElement value;
-						if (!doc.RootElement.TryGetProperty(f.Name, out value))
-						{
-							UnityEngine.Serialization.FormerlySerializedAsAttribute former = f.GetCustomAttribute<UnityEngine.Serialization.FormerlySerializedAsAttribute>();
-							if (former == null || !doc.RootElement.TryGetProperty(former.oldName, out value)) continue;
-						}
-						Type ft = f.FieldType;
-						if (ft == typeof(string)) f.SetValue(target, value.ValueKind == JsonValueKind.Null ? null : value.GetString());
-						else if (ft == typeof(bool)) f.SetValue(target, value.GetBoolean());
-						else if (ft.IsEnum) f.SetValue(target, Enum.ToObject(ft, value.GetInt32()));
-						else if (ft.IsPrimitive) f.SetValue(target, Convert.ChangeType(value.GetDouble(), ft));
-						else f.SetValue(target, value.Deserialize(ft, new JsonSerializerOptions { IncludeFields = true }));
-					}
-				}
-			}
+			using (JsonDocument doc = JsonDocument.Parse(json)) UnityStandIn.Serialization.Fill(target, doc.RootElement);
 		}
 	}
 

@@ -353,13 +353,15 @@ namespace UnityStandIn
 
 		static void CopyFields(object from, object to, Dictionary<object, object> map)
 		{
-			for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
+			// The game's scripts keep their serialized fields; the stand-ins' own components keep all their state.
+			foreach (FieldInfo f in Serialization.SerializedFields(from.GetType())) f.SetValue(to, Remap(f.GetValue(from), map));
+			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 			{
+				string assembly = t.Assembly.GetName().Name;
+				if (assembly != "UnityEngine" && assembly != "Plugins") continue;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
-					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-					f.SetValue(to, Remap(f.GetValue(from), map));
+					if (!f.IsInitOnly) f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 			}
 			if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
@@ -380,6 +382,12 @@ namespace UnityStandIn
 			{
 				IList copy = (IList)Activator.CreateInstance(value.GetType());
 				foreach (object o in list) copy.Add(Remap(o, map));
+				return copy;
+			}
+			if (Serialization.IsSerializableClass(value.GetType()))
+			{
+				object copy = Activator.CreateInstance(value.GetType());
+				foreach (FieldInfo f in Serialization.SerializedFields(value.GetType())) f.SetValue(copy, Remap(f.GetValue(value), map));
 				return copy;
 			}
 			return value;

@@ -123,6 +123,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.gameObject = this;
+			UnityStandIn.Serialization.InitDefaults(c);
 			_components.Add(c);
 			Engine.ComponentAdded(c);
 			return c;
@@ -250,6 +251,7 @@ namespace UnityEngine
 		{
 			ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
 			so.name = type.Name;
+			UnityStandIn.Serialization.InitDefaults(so);
 			Engine.Invoke(so, "Awake");
 			Engine.Invoke(so, "OnEnable");
 			return so;
