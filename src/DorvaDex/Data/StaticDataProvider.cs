@@ -22,7 +22,7 @@ namespace DorvaDex.Data
 				}
 				
 				public StaticDataProvider(System.Xml.XmlDocument doc) {
-					_xmlData = doc.Value;
+					_xmlData = doc.OuterXml;
 					DataMapper map = new DataMapper();
 					// Cast throws if the mapper yields an item that is not a DataModel.
 					_dataSource = map.Map(doc).Cast<DataModel>().ToList();

@@ -9,10 +9,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using Tyrant.Dungeons;
 using DorvaDex.Data;
-using Tyrant.ClanBattles;
-using Competition;
 
 namespace Tyrant.Data {
 	public class GuideMapper : IDataMapper {
@@ -225,77 +222,6 @@ namespace Tyrant.Data {
 				reinforceGroup.cards.Add(node.OwnNodeToInt());
 			}
 			return reinforceGroup;
-		}
-	}
-
-	public class SkillTypeMapper : IDataMapper {
-		public List<XmlObject> Map(XmlDocument doc) {
-			var list = new List<XmlObject>();
-			// A null document or root element gives an empty list.
-			if (doc == null || doc.DocumentElement == null) {
-				return list;
-			}
-			foreach (XmlNode node in doc.DocumentElement.SelectNodes("skillType")) {
-				if (node != null) {
-					list.Add(Map(node as XmlElement) as SkillType);
-				}
-			}
-			return list;
-		}
-
-		public XmlObject Map(XmlElement element) {
-			var skillType = new SkillType();
-			// A null element gives back a SkillType whose fields this method has not filled.
-			if (element == null) {
-				return skillType;
-			}
-			skillType.SkillTypeID = element.NodeToString("id");
-			skillType.Name = element.NodeToString("name");
-			skillType.Desc = element.NodeToString("desc");
-			skillType.DescAll = element.NodeToString("desc_all");
-			skillType.DescFaction = element.NodeToString("desc_faction");
-			skillType.DescAllFaction = element.NodeToString("desc_all_faction");
-			skillType.Anim = element.NodeToString("anim");
-			skillType.TargetAnim = element.NodeToString("target_anim");
-			skillType.Sound = element.NodeToString("sound");
-			// The icon asset pairs the icon name with its bundle number; arcane_shot and 0 are
-			// passed as the extra arguments for these two reads.
-			skillType.IconAsset = new ServicePrefabData(element.NodeToString("icon", "arcane_shot"), element.NodeToInt("icon_bundle", 0));
-			skillType.Order = element.NodeToInt("order", 0);
-			// Any hidden value above 0 hides the skill type; 0 or a negative value does not.
-			skillType.Hidden = element.NodeToInt("hidden", 0) > 0;
-			skillType.Location = element.NodeToString("vfx_location", string.Empty);
-			var statusFlags = new List<string>();
-			// Status flags are the text of each status_flag child, kept in order with duplicates.
-			foreach (XmlNode node in element.SelectAllNodes("status_flag")) {
-				if (node == null) {
-					continue;
-				}
-				string get = node.OwnNodeToString();
-				statusFlags.Add(get);
-			}
-			skillType.StatusFlags = statusFlags;
-			return skillType;
-		}
-	}
-
-	public class StarTypeMapper : IDataMapper {
-		public List<XmlObject> Map(XmlDocument doc) {
-			var list = new List<XmlObject>();
-			foreach (XmlNode node in doc.DocumentElement.SelectNodes("star_type")) {
-				StarType starType = Map(node as XmlElement) as StarType;
-				list.Add(starType);
-			}
-			return list;
-		}
-
-		public XmlObject Map(XmlElement element) {
-			var starType = new StarType();
-			// Star types carry only an integer id, a name and a description.
-			starType.ID = element.NodeToInt("id");
-			starType.Name = element.NodeToString("name");
-			starType.Desc = element.NodeToString("desc");
-			return starType;
 		}
 	}
 }

@@ -1,13 +1,12 @@
 /*
  * Reads tutorial definitions from XML and supplies the speech-line parser that both guides and
- * tutorials use for step messages, plus the unit type mapper. Each tutorial gets completion flag
+ * tutorials use for step messages. Each tutorial gets completion flag
  * requirements and a list of steps. Each step gets its messages, confirm flag, event names, UI
  * unlock flag, flag requirements, arrow and highlight. getSpeechLines walks the message elements
  * and calls getSpeechLine for each line child, which builds one MissionSpeechLine from that line's
  * own children.
  */
 using System.Collections.Generic;
-using Tyrant.GameState;
 using System.Xml;
 using DorvaDex.Data;
 
@@ -131,27 +130,6 @@ namespace Tyrant.Data {
 				}
 			}
 			return list;
-		}
-	}
-
-	public class UnitTypeMapper : IDataMapper {
-		public List<XmlObject> Map(XmlDocument doc) {
-			var list = new List<XmlObject>();
-			foreach (XmlNode node in doc.DocumentElement.SelectNodes("unitType")) {
-				list.Add(Map(node as XmlElement) as UnitType);
-			}
-			return list;
-		}
-
-		public XmlObject Map(XmlElement element) {
-			var unitType = new UnitType();
-			// Unit types read an id, a name, an icon asset built from icon and icon_bundle, and a
-			// hidden flag that is set for any value above 0.
-			unitType.ID = element.NodeToInt("id");
-			unitType.Name = element.NodeToString("name");
-			unitType.IconAsset = new ServicePrefabData(element.NodeToString("icon"), element.NodeToInt("icon_bundle", 0));
-			unitType.Hidden = element.NodeToInt("hidden", 0) > 0;
-			return unitType;
 		}
 	}
 }
