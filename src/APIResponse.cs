@@ -10,6 +10,7 @@
 using System;
 using System.Collections.Generic;
 using DorvaDex.Data;
+using UnityEngine;
 
 public class APIResponse : GameServiceResponse
 {
@@ -323,6 +324,13 @@ public class APIResponse : GameServiceResponse
             }
         }
 
+        if (json.HasField("intro_bg_prefab"))
+        {
+            // Kept in PlayerPrefs so the intro background outlives this response.
+            PlayerPrefs.SetString("intro_loading_prefab", json.ToJSONStringFromStr("intro_bg_prefab", string.Empty));
+            PlayerPrefs.SetInt("intro_loading_prefab_bundle", json.ToJSONInt("intro_bg_bundle", 0));
+        }
+
 		// The store gets this whole object, so this must come after every field above is set.
 		Managers.Store.updateData(this);
         Managers.Guide.UpdateData(json);
@@ -336,7 +344,7 @@ public class APIResponse : GameServiceResponse
         if(ShowSuppliesImmediate)
         {
             // NewCards and NewItems are null here when the reply did not include them.
-            Managers.ScreenMgr.OpenNewSuppliesPopup(NewCards, NewItems, SuppliesTitle, SuppliesPrefab, SuppliesBundle);
+            Managers.ScreenMgr.OpenNewSuppliesPopup(cards: NewCards, items: NewItems, title: SuppliesTitle, prefab: SuppliesPrefab, bundle: SuppliesBundle, limit: 0);
         }
     }
 

@@ -9,11 +9,9 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using SimpleJSON;
 using DorvaDex;
 using System.Collections;
 using DorvaDex.Data;
-using TinyJSON;
 
 [AddComponentMenu("Tyrant/Managers/Authentication Manager")]
 public class AuthenticationManager : GameManager

@@ -6,7 +6,6 @@
 using UnityEngine;
 using DorvaDex;
 using DorvaDex.Data;
-using TinyJSON;
 using System.Collections.Generic;
 using System.Linq;
 

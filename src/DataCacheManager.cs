@@ -41,7 +41,7 @@ public class DataCacheManager : AbstractManager {
     public override void Startup() {
         LoadCache();
 
-        ZaldatraServer.RegisterCommonAPIFields(AddAPIFields);
+        SynapseServer.RegisterCommonAPIFields(AddAPIFields);
 
         _status = TManagerStatus.Started;
 

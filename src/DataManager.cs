@@ -1,11 +1,13 @@
 /*
  * Keeps the data of the server's replies, each reply's fields over the earlier ones, and reads a
- * value by its path of field names separated by '\'.
+ * value by its path of field names separated by '\'. After each reply, the listeners whose
+ * conditions hold respond.
  */
+using System.Collections.Generic;
 using UnityEngine;
 using DorvaDex.Data;
 
-public class DataManager : AbstractManager
+public class DataManager : BasicManager
 {
 	public class JSONData
 	{
@@ -14,20 +16,7 @@ public class DataManager : AbstractManager
 	}
 
 	JSONObject _data = new JSONObject(JSONObject.Type.OBJECT);
-
-	public override void PreInit()
-	{
-	}
-
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
+	readonly List<APIResponseListener> _listeners = new List<APIResponseListener>();
 
 	public override void OnAPIResponse(JSONObject json)
 	{
@@ -48,6 +37,23 @@ public class DataManager : AbstractManager
 			merged.AddField(json.keys[i], json.list[i]);
 		}
 		_data = merged;
+		foreach (APIResponseListener listener in _listeners.ToArray())
+		{
+			if (listener.IsListening)
+			{
+				listener.Respond();
+			}
+		}
+	}
+
+	public void AddListener(APIResponseListener listener)
+	{
+		_listeners.Add(listener);
+	}
+
+	public void RemoveListener(APIResponseListener listener)
+	{
+		_listeners.Remove(listener);
 	}
 
 	/// <summary>

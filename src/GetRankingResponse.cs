@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DorvaDex.Data;
-using DorvaDex.RestKit;
 using UnityEngine;
 
 public class GetRankingResponse : GameServiceResponse

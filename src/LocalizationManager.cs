@@ -5,7 +5,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class LocalizationManager : AbstractManager
+public class LocalizationManager : BasicManager
 {
 	Dictionary<string, string> _table = new Dictionary<string, string>();
 
@@ -16,16 +16,6 @@ public class LocalizationManager : AbstractManager
 		{
 			_table = new JSONObject(table.text).ToDictionary();
 		}
-	}
-
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
 	}
 
 	public string Lookup(string key)

@@ -1,21 +1,46 @@
 /*
- * Makes, opens and closes the game's popups.
+ * Makes, opens and closes the game's popups. A popup is made from its prefab path under Resources
+ * and shown at once; closing hides it and keeps it.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
-public class PopupManager : AbstractManager
+public class PopupManager : BasicManager
 {
-	public override void PreInit()
+	readonly List<Popup> _openPopups = new List<Popup>();
+
+	/// <summary>
+	/// Makes the popup of the prefab at the path and shows it; null for an empty or unknown path.
+	/// </summary>
+	public Popup LoadPopup(string path)
 	{
+		if (string.IsNullOrEmpty(path))
+		{
+			return null;
+		}
+		GameObject prefab = Resources.Load<GameObject>(path);
+		if (prefab == null)
+		{
+			return null;
+		}
+		Popup popup = ((GameObject)Instantiate(prefab)).GetComponent<Popup>();
+		if (popup != null)
+		{
+			OpenPopup(popup);
+		}
+		return popup;
 	}
 
-	public override void Startup()
+	public void OpenPopup(Popup popup)
 	{
-		_status = TManagerStatus.Started;
+		_openPopups.Remove(popup);
+		_openPopups.Add(popup);
+		popup.gameObject.SetActive(true);
 	}
 
-	public override void Shutdown()
+	public void ClosePopup(Popup popup)
 	{
-		_status = TManagerStatus.Shutdown;
+		_openPopups.Remove(popup);
+		popup.gameObject.SetActive(false);
 	}
 }

@@ -7,7 +7,7 @@ using System;
 using System.Collections;
 using UnityEngine;
 
-public class WWWManager : AbstractManager
+public class WWWManager : BasicManager
 {
 	string _mostRecentCallName;
 	long _mostRecentCallMilliseconds;
@@ -26,20 +26,6 @@ public class WWWManager : AbstractManager
 	public long MostRecentCallMilliseconds
 	{
 		get { return _mostRecentCallMilliseconds; }
-	}
-
-	public override void PreInit()
-	{
-	}
-
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
 	}
 
 	public void ClearRecentCallStats()

@@ -89,7 +89,12 @@ namespace UnityStandIn
 			}
 			if (IsSerializableClass(t) || (t.IsValueType && t.Namespace != "UnityEngine"))
 			{
-				object obj = current ?? Activator.CreateInstance(t);
+				object obj = current;
+				if (obj == null)
+				{
+					obj = Activator.CreateInstance(t);
+					InitDefaults(obj);
+				}
 				Fill(obj, value);
 				return obj;
 			}

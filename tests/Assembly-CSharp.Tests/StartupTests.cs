@@ -8,7 +8,7 @@ using Xunit;
 
 public class StartupTests
 {
-	/// <summary>A manager in the empty stage 1 that reports Started only when told to.</summary>
+	/// <summary>A manager of the login stage that reports Started only when told to.</summary>
 	public class SlowManager : AbstractManager
 	{
 		public static bool AnyStartedAtPreInit;
@@ -37,6 +37,7 @@ public class StartupTests
 	[Fact]
 	public void TheFirstSceneStartsEveryManagerStageByStageAndBroadcastsReady()
 	{
+		using TestServer server = new TestServer().Reply("getUserAccount", "{\"new_user\":\"1\"}");
 		Game.Fresh();
 		List<int> progress = new List<int>();
 		int ready = 0;
@@ -46,8 +47,8 @@ public class StartupTests
 		Messenger.AddListener("MANAGERS_BECAME_READY", onReady);
 		try
 		{
-			GameObject go = new GameObject("Managers");
-			go.AddComponent<ManagersWithSlowStage>();
+			Host.Scenes.BuildFirst<ManagersWithSlowStage>();
+			GameObject go = ManagersWithSlowStage.Slow.gameObject;
 
 			Assert.False(SlowManager.AnyStartedAtPreInit);
 			IManager[] managers = go.GetComponents<IManager>();
@@ -58,7 +59,7 @@ public class StartupTests
 			Assert.Same(go.GetComponent<PopupManager>(), AbstractManagers.Popup);
 
 			Engine.RunFrames(30);
-			Assert.Equal(TManagerStatus.Started, AbstractManagers.Popup.Status);
+			Assert.Equal(TManagerStatus.Started, Managers.Authentication.Status);
 			Assert.NotEqual(TManagerStatus.Started, AbstractManagers.Data.Status);
 			Assert.Equal(0, ready);
 
@@ -79,6 +80,7 @@ public class StartupTests
 	[Fact]
 	public void TheHostsFirstSceneBecomesReadyAndKeepsTheManagersAcrossSceneLoads()
 	{
+		using TestServer server = new TestServer().Reply("getUserAccount", "{\"new_user\":\"1\"}");
 		Game.Start();
 		Managers managers = Object.FindObjectOfType<Managers>();
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Home");

@@ -1,0 +1,4 @@
+/// <summary>
+/// Receives the typed reply of a server call.
+/// </summary>
+public delegate void APICallback(APIResponse response);

@@ -1,0 +1,8 @@
+/*
+ * A location of the map.
+ */
+using DorvaDex.Data;
+
+public class Location : ServiceData
+{
+}

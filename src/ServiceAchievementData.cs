@@ -1,0 +1,11 @@
+/*
+ * One achievement of the player; kept as its raw data.
+ */
+using DorvaDex.Data;
+
+public class ServiceAchievementData : ServiceData
+{
+	public ServiceAchievementData(JSONObject json) : base(json)
+	{
+	}
+}

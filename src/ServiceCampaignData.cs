@@ -1,0 +1,8 @@
+/*
+ * A campaign of missions.
+ */
+using DorvaDex.Data;
+
+public class ServiceCampaignData : ServiceData
+{
+}

@@ -1,0 +1,8 @@
+/*
+ * An item the game knows.
+ */
+using DorvaDex.Data;
+
+public class ServiceItemData : ServiceData
+{
+}

@@ -1,0 +1,28 @@
+/*
+ * The player's own data sent by the server (user_data).
+ */
+using DorvaDex.Data;
+
+public class ServiceUserData : ServiceData
+{
+	public ServiceUserData()
+	{
+	}
+
+	// A null json leaves every value at 0.
+	public ServiceUserData(JSONObject json)
+	{
+		if (json != null)
+		{
+			Map(json);
+		}
+	}
+
+	public int VIPPoints { get; private set; }
+
+	public override void Map(JSONObject json)
+	{
+		base.Map(json);
+		VIPPoints = json.ToJSONInt("vip_points");
+	}
+}

@@ -1,0 +1,194 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DorvaDex;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityStandIn;
+using Xunit;
+
+public class ServerTests
+{
+	const string NewUser = "{\"result\":true,\"time\":1781827200,\"version\":\"7\",\"new_user\":\"1001\",\"new_password\":\"pw1\"}";
+
+	/// <summary>Receives what an APIResponseListener's calls do.</summary>
+	public class GoldWatcher : MonoBehaviour
+	{
+		public int Increases;
+		void OnGoldUp() { Increases++; }
+	}
+
+	class Caller : MonoBehaviour
+	{
+	}
+
+	static T Run<T>(IEnumerator call, System.Func<T> result) where T : class
+	{
+		new GameObject("caller").AddComponent<Caller>().StartCoroutine(call);
+		Assert.True(Engine.RunUntil(() => result() != null, 2000));
+		return result();
+	}
+
+	[Fact]
+	public void LoginWithANewUserStoresItsCredentialsAndLaterCallsCarryThem()
+	{
+		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser))
+		{
+			int updates = 0;
+			Callback onCredentials = () => updates++;
+			Messenger.AddListener("CREDENTIALS_UPDATED", onCredentials);
+			Game.Start();
+			Messenger.RemoveListener("CREDENTIALS_UPDATED", onCredentials);
+
+			Assert.Equal("1001", AbstractManagers.UserID);
+			Assert.Equal("pw1", AbstractManagers.Password);
+			Assert.Equal(1, updates);
+			Assert.Equal("7", Managers.Initialization.Version);
+			Assert.InRange(Managers.GameTime.seconds, 1781827200L, 1781827260L);
+
+			Managers.Authentication.GetUserAccount();
+			Assert.True(Engine.RunUntil(() => server.Server.Calls.Count == 2, 2000));
+			GameServer.Server.Call second = server.Server.Calls[1];
+			Assert.Equal("pw1", second.Form["password"]);
+			Assert.Equal("getUserAccount", second.Form["api_stat_name"]);
+			Assert.Equal("data", second.Form["dummy"]);
+		}
+	}
+
+	[Fact]
+	public void ProfileSyncAnsweredNoKeepsTheSavedCredentials()
+	{
+		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser.Replace("}", ",\"platform_link\":\"steam:42\"}")))
+		{
+			Game.Fresh();
+			PlayerPrefs.SetString("user_id_live", "old");
+			PlayerPrefs.SetString("password_live", "oldpw");
+			SceneManager.LoadScene(Host.Scenes.First);
+			Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<ProfileSyncPopup>() != null, 2000));
+			ProfileSyncPopup popup = Object.FindObjectOfType<ProfileSyncPopup>();
+			Assert.Equal("steam:42", popup.PlatformLink);
+			Assert.False(AbstractManagers.IsReady);
+
+			popup.NoTapped();
+			Assert.True(Engine.RunUntil(() => AbstractManagers.IsReady, 200));
+			Assert.False(popup.gameObject.activeSelf);
+			Assert.Equal("old", Managers.Authentication.UserID);
+			Assert.Equal("oldpw", Managers.Authentication.Password);
+			Assert.True(Managers.Authentication.NoSync);
+		}
+	}
+
+	[Fact]
+	public void AReplyReachesEachManagerThatReadsIt()
+	{
+		string reply = "{\"time\":1781827200,\"play_card_breather\":1500,\"battleground_effect_data\":[{\"id\":4}],"
+			+ "\"asset_bundles\":[{\"id\":2,\"bundle_name\":\"ui.unity3d\",\"version\":1,\"preload\":0}],"
+			+ "\"bundle_index\":{\"\":[{\"name\":\"icon_gold\",\"bundle\":2}]},\"player\":{\"gold\":\"50\"}}";
+		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser).Reply("bundles/ui.unity3d", "icon_gold\nicon_shard"))
+		{
+			Game.Start();
+			server.Reply("getUserAccount", reply);
+			GameObject watcher = new GameObject("watcher");
+			watcher.AddComponent<GoldWatcher>();
+			APIResponseListener listener = watcher.AddComponent<APIResponseListener>();
+			JsonUtility.FromJsonOverwrite("{\"field\":\"player\",\"condition\":{\"type\":\"Int\",\"field\":\"gold\"},"
+				+ "\"triggerConditions\":[{\"field\":\"player\\\\gold\",\"op\":\"Greater\",\"value\":\"10\"}],\"onIncrease\":[{\"name\":\"OnGoldUp\"}]}", listener);
+
+			Managers.Authentication.GetUserAccount();
+			Assert.True(Engine.RunUntil(() => Managers.LivePVP.PlayCardBreather > 0, 2000));
+			Assert.Equal(1, watcher.GetComponent<GoldWatcher>().Increases);
+			Assert.Equal(50, PlayerPrefs.GetInt("player.gold"));
+			Assert.Equal(4, Managers.BattleEffects.GetEffectByID(4).ID);
+			Assert.Equal(2, Managers.AssetBundles.GetBundleIndex("icon_gold"));
+			Assert.Equal("50", AbstractManagers.Data.GetJSONData("player\\gold").StringValue);
+
+			GameObject icon = null;
+			Managers.AssetBundles.loadBundle(2);
+			Managers.AssetBundles.LoadAsset<GameObject>("icon_gold", 2, asset => icon = asset);
+			Assert.True(Engine.RunUntil(() => icon != null, 2000));
+			Assert.Equal("icon_gold", icon.name);
+		}
+	}
+
+	[Fact]
+	public void ATypedCallBuildsItsResponseAndPushesItIntoTheManagers()
+	{
+		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser))
+		{
+			Game.Start();
+			server.Reply("getUserAccount", "{\"time\":1781827300,\"user_data\":{\"vip_points\":30},\"feature_locks\":{\"runes\":1},"
+				+ "\"user_decks\":[{\"deck_id\":3,\"commander\":{\"unit_id\":9}}],\"user_units\":[{\"unit_id\":9,\"level\":4}],"
+				+ "\"new_cards\":[{\"unit_id\":5}],\"forced_play_time\":5000,\"play_card_breather\":1500,\"result_message\":\"hi\"}");
+			APIResponse response = null;
+			TyrantMobileService service = new TyrantMobileService(AppInfo.SynapseServerUrl, "1001", "pw1");
+			Run(service.GetUserAccount(r => response = r), () => response);
+
+			Assert.Equal(1781827300L, response.serverTime);
+			Assert.Equal(30, response.VIPPointsGained);
+			Assert.Equal(30, Managers.Player.VIPPoints);
+			Assert.Equal(9, response.Decks.Single().Commander.CardID);
+			Assert.Equal(4, response.Cards.Single().Level);
+			Assert.Equal(5, response.NewCards.Single().CardID);
+			Assert.Equal(3500L, response.BattleData.ForcedUpdateTime);
+			Assert.Equal("hi", response.Response.ResultMessage);
+			Assert.Equal(string.Empty, response.userAccountData.NewUser);
+		}
+	}
+
+	[Fact]
+	public void ALostConnectionShutsTheManagersDownAndLoadsTheLostConnectionScene()
+	{
+		foreach (bool emptyReply in new[] { false, true })
+		{
+			using (TestServer server = new TestServer().Reply("getUserAccount", NewUser))
+			{
+				Game.Start();
+				IManager[] managers = Object.FindObjectOfType<Managers>().GetComponents<IManager>();
+				if (emptyReply) server.Reply("getUserAccount", string.Empty);
+				else server.Dispose();
+				Managers.Authentication.GetUserAccount();
+				Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().name == "LostConnection", 2000));
+				Engine.RunFrames(2);
+				Assert.All(managers, m => Assert.Equal(TManagerStatus.Shutdown, m.Status));
+			}
+		}
+	}
+
+	[Fact]
+	public void TheDataCacheIsKeptInAFileReplayedAtStartAndItsVersionsAreSent()
+	{
+		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser.Replace("}", ",\"data_cache\":[{\"id\":\"items\",\"version\":\"3\"}],\"items\":{\"count\":8}}")))
+		{
+			Game.Start();
+			string folder = Application.persistentDataPath;
+			Assert.True(File.Exists(Path.Combine(folder, "data_cache.dat")));
+
+			server.Reply("getUserAccount", NewUser);
+			Engine.Reset();
+			Application.persistentDataPath = folder;
+			Host.Scenes.Register();
+			SceneManager.LoadScene(Host.Scenes.First);
+			Assert.True(Engine.RunUntil(() => AbstractManagers.IsReady, 2000));
+			Assert.Equal(8, AbstractManagers.Data.GetJSONData("items\\count").IntValue);
+			Assert.Equal("3", server.Server.Calls.Last().Form["items_version"]);
+		}
+	}
+
+	[Fact]
+	public void TheFormIsSignedAndAStagingLoginMovesLaterCallsToStaging()
+	{
+		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser.Replace("}", ",\"use_staging\":1}")))
+		{
+			DorvaDex.ErrorReporting.ReportError(2, 404, "lost");
+			Game.Start();
+			Dictionary<string, string> form = server.Server.Calls[0].Form;
+			Assert.Equal(CryptUtils.GetMd5Hash(form["client_time"] + "CLIENT_SIGNATURE_SALT"), form["client_signature"]);
+			Assert.False(form.ContainsKey("password"));
+			Assert.Equal("1", form["client_version"]);
+			Assert.Contains("\"intData\":404", form["client_errors"]);
+			Assert.Equal(server.Server.Url + "staging/", AppInfo.SynapseServerUrl);
+			DorvaDex.ErrorReporting.PopErrors();
+		}
+	}
+}
