@@ -14,6 +14,8 @@ public class Managers : DorvaDex.AbstractManagers
 	[Manager(InitStageArg = 0)]
 	static public AudioManager Audio { get; private set; }
 	[Manager(InitStageArg = 0)]
+	static public SpriteManager Sprite { get; private set; }
+	[Manager(InitStageArg = 0)]
 	static public AnalyticsManager Analytics { get; private set; }
 	[Manager(InitStageArg = 0)]
 	static public SteamManager Steam { get; private set; }

@@ -6,6 +6,11 @@ using UnityEngine;
 
 public class ScreenManager : BasicManager
 {
+	public void Say(string message)
+	{
+		Say(string.Empty, message);
+	}
+
 	public void Say(string title, string message)
 	{
 		Debug.Log(string.IsNullOrEmpty(title) ? message : title + ": " + message);
