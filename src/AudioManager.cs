@@ -261,12 +261,12 @@ public class AudioManager : GameManager
 	}
 	public void StopMusic()
 	{
-		musicSource.Stop();
+		(_activeMusicSource ?? musicSource).Stop();
 	}
 	
 	public void PauseMusic()
 	{
-		musicSource.Pause();
+		(_activeMusicSource ?? musicSource).Pause();
 	}
 
 	#endregion

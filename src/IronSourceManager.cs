@@ -16,7 +16,7 @@ public class IronSourceManager : GameManager {
   [SerializeField]
   [ResourcePath]
   private string offerwallPopupPath;
-  private SelneLix offerwallPopup;
+  private Popup offerwallPopup;
 
   private string _lastSetUserId;
 

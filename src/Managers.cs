@@ -21,6 +21,8 @@ public class Managers : DorvaDex.AbstractManagers
 	static public SteamManager Steam { get; private set; }
 	[Manager(InitStageArg = 0)]
 	static public DataCacheManager DataCache { get; private set; }
+	[Manager(InitStageArg = 0)]
+	static public IronSourceManager IronSource { get; private set; }
 	[Manager(InitStageArg = 1)]
 	static public AuthenticationManager Authentication { get; private set; }
 	[Manager(InitStageArg = 2)]
@@ -37,6 +39,8 @@ public class Managers : DorvaDex.AbstractManagers
 	static public LivePVPManager LivePVP { get; private set; }
 	[Manager(InitStageArg = 2)]
 	static public BattleEffectsManager BattleEffects { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public CardManager Card { get; private set; }
 
 	protected override string _UserID
 	{

@@ -1,6 +1,6 @@
 /*
  * The player: the settings kept on this device, the feature locks and the user data the server
- * sends. A changed setting broadcasts PLAYER_SETTING_UPDATED.
+ * sends. A changed setting or user id broadcasts PLAYER_SETTING_UPDATED.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,5 +39,44 @@ public class PlayerManager : BasicManager
 	public void UpdateUserData(ServiceUserData userData)
 	{
 		VIPPoints = userData.VIPPoints;
+	}
+
+	string _userID;
+
+	/// <summary>
+	/// The signed-in player's id, taken from the login on CREDENTIALS_UPDATED.
+	/// </summary>
+	public string UserID
+	{
+		get { return _userID; }
+		set
+		{
+			if (_userID == value) return;
+			_userID = value;
+			Messenger.Broadcast("PLAYER_SETTING_UPDATED");
+		}
+	}
+
+	/// <summary>
+	/// Speed of the battle animations; 1 is normal.
+	/// </summary>
+	public float CombatSpeedSetting
+	{
+		get { return PlayerPrefs.GetFloat("combat_speed_setting", 1f); }
+	}
+
+	void OnEnable()
+	{
+		Messenger.AddListener("CREDENTIALS_UPDATED", OnCredentialsUpdated);
+	}
+
+	void OnDisable()
+	{
+		Messenger.RemoveListener("CREDENTIALS_UPDATED", OnCredentialsUpdated);
+	}
+
+	void OnCredentialsUpdated()
+	{
+		UserID = Managers.Authentication.UserID;
 	}
 }

@@ -49,7 +49,7 @@ public class SpriteLookup : ScriptableObject
         {
             // Materials are passed for shader replacement before sprite records are built from
             // this collection.
-            SynapseBundle.CheckForLocalShaderReplacement(ref data.materials[i], data.materials[i]);
+            SynapseBundle.CheckForLocalShaderReplacement(data.materials[i], data.materials[i]);
         }
         
         foreach (tk2dSpriteDefinition def in data.spriteDefinitions)

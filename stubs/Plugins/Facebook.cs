@@ -1,5 +1,6 @@
 // Stand-in of the Facebook SDK's loader and component factory (a sign-in service, not rebuilt):
-// the factory finds or adds the SDK's components on one shared GameObject; nothing signs in.
+// a loader makes the platform's component when it starts; the factory finds or adds the SDK's
+// components on one shared GameObject; nothing signs in.
 using UnityEngine;
 
 namespace FB
@@ -7,6 +8,13 @@ namespace FB
 	public abstract class CompiledFacebookLoader : MonoBehaviour
 	{
 		protected abstract Facebook.IFacebook fb { get; }
+
+		/// <summary>As the SDK's loader does: makes the platform's Facebook component, then removes itself.</summary>
+		void Start()
+		{
+			Facebook.IFacebook loaded = fb;
+			Destroy(this);
+		}
 	}
 }
 

@@ -1,6 +1,6 @@
 // Host side of the engine stand-in (not a Unity API): what the Unity player does between the
-// game's scripts. It keeps the live objects, runs one frame at a time (Start, Update, coroutines,
-// LateUpdate, deferred destroys), calls message methods by name and clones objects.
+// game's scripts. It keeps the live objects, runs one frame at a time (Start, FixedUpdate, Update,
+// coroutines, LateUpdate, deferred destroys), calls message methods by name and clones objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -61,6 +61,7 @@ namespace UnityStandIn
 					if (r is IEnumerator e) b.StartCoroutine(e);
 				}
 			}
+			foreach (MonoBehaviour b in Behaviours()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Invoke(b, "FixedUpdate");
 			foreach (MonoBehaviour b in Behaviours()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Invoke(b, "Update");
 			foreach (Coroutine c in _coroutines.ToArray())
 			{
