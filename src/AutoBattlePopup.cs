@@ -81,9 +81,8 @@ public class AutoBattlePopup : Popup
         {
             Managers.Mission.GetMissionData(new APICallback((response) => 
             {
-                // Reads the campaign object captured when the request was made, not the one
-                // fetched by the response.
-                if (currentCampaign.MaxAutoBattles <= 0)
+                // Reads the campaign as the response refreshed it.
+                if (Managers.Mission.getCampaignByID(currentCampaign.CampaignID).MaxAutoBattles <= 0)
                 {
                     Managers.ScreenMgr.Say("CLIENT_NOT_ENOUGH_AUTOBATTLE_ENERGY");
                     ClosePopup();

@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Synapse.Utils;
 using DorvaDex.Data;
-using DorvaDex.AbstractManagers;
+using static DorvaDex.AbstractManagers;
 
 public class ConfirmMaxUpgradePopup : Popup
 {
@@ -104,9 +104,9 @@ public class ConfirmMaxUpgradePopup : Popup
 			// shown as well.
 			if(card_def.IsShardCard)
 			{
-				if(required_fragment == null || required_shards < required_fragment.Quantity)
+				if(!enough_item)
 				{
-					Managers.ScreenMgr.Say(LocalizationKeys.CLIENT_UPGRADE, Localization.FormatLookup(LocalizationKeys.CLIENT_NEED_MORE_item, required_item.Name));
+					Managers.ScreenMgr.Say(LocalizationKeys.CLIENT_UPGRADE, DorvaDex.AbstractManagers.Localization.FormatLookup(LocalizationKeys.CLIENT_NEED_MORE_item, required_item.Name));
 					return;
 				}
 			}

@@ -4,7 +4,7 @@
  * SetConfirmCallback and closes.
  */
 using UnityEngine;
-using DorvaDex.AbstractManagers;
+using static DorvaDex.AbstractManagers;
 
 public class ConfirmSalvagePopup : Popup
 {
@@ -71,7 +71,7 @@ public class ConfirmSalvagePopup : Popup
 		}
 		
 		if(ScrapMessage != null)
-			ScrapMessage.text = Localization.FormatLookup(LocalizationKeys.CLIENT_CONFIRM_VAPORIZE, string.Empty);
+			ScrapMessage.text = DorvaDex.AbstractManagers.Localization.FormatLookup(LocalizationKeys.CLIENT_CONFIRM_VAPORIZE, string.Empty);
 
 		for(int i = 0; i < RarityScrapCounts.Length; i++)
 		{

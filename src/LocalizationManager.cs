@@ -1,6 +1,6 @@
 /*
  * Looks up the game's texts by key in the table Resources/Localization (a JSON object of key to
- * text). An unknown key gives itself back.
+ * text). An unknown key gives itself back. Text meshes show their localization keys through it.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,6 +11,7 @@ public class LocalizationManager : BasicManager
 
 	public override void PreInit()
 	{
+		tk2dTextMesh.Lookup = Lookup;
 		TextAsset table = Resources.Load<TextAsset>("Localization");
 		if (table != null)
 		{

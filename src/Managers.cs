@@ -37,6 +37,12 @@ public class Managers : DorvaDex.AbstractManagers
 	static public LivePVPManager LivePVP { get; private set; }
 	[Manager(InitStageArg = 2)]
 	static public BattleEffectsManager BattleEffects { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public CardManager Card { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public InventoryManager Inventory { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public MissionManager Mission { get; private set; }
 
 	protected override string _UserID
 	{

@@ -10,6 +10,8 @@ public class PlayerManager : BasicManager
 	Dictionary<string, int> _featureLocks = new Dictionary<string, int>();
 
 	public int VIPPoints { get; private set; }
+	public int SalvagePoints { get; private set; }
+	public int WarBonds { get; private set; }
 	public string TutorialFile { get; set; }
 	public string MissionFile { get; set; }
 
@@ -19,7 +21,7 @@ public class PlayerManager : BasicManager
 	public int MusicSetting
 	{
 		get { return PlayerPrefs.GetInt("music_setting", 100); }
-		set { PlayerPrefs.SetInt("music_setting", value); Messenger.Broadcast("PLAYER_SETTING_UPDATED"); }
+		set { PlayerPrefs.SetInt("music_setting", value); SettingUpdated(); }
 	}
 
 	/// <summary>
@@ -28,7 +30,30 @@ public class PlayerManager : BasicManager
 	public int SoundSetting
 	{
 		get { return PlayerPrefs.GetInt("sound_setting", 100); }
-		set { PlayerPrefs.SetInt("sound_setting", value); Messenger.Broadcast("PLAYER_SETTING_UPDATED"); }
+		set { PlayerPrefs.SetInt("sound_setting", value); SettingUpdated(); }
+	}
+
+	/// <summary>
+	/// Whether the card lists show copies of a card as one entry; off until the player turns it on.
+	/// </summary>
+	public bool GroupCardsSetting
+	{
+		get { return PlayerPrefs.GetInt("group_cards_setting", 0) > 0; }
+		set { PlayerPrefs.SetInt("group_cards_setting", value ? 1 : 0); SettingUpdated(); }
+	}
+
+	/// <summary>
+	/// How fast battles play; 1 is normal speed.
+	/// </summary>
+	public float CombatSpeedSetting
+	{
+		get { return PlayerPrefs.GetFloat("combat_speed_setting", 1f); }
+		set { PlayerPrefs.SetFloat("combat_speed_setting", value); SettingUpdated(); }
+	}
+
+	void SettingUpdated()
+	{
+		Messenger.Broadcast("PLAYER_SETTING_UPDATED");
 	}
 
 	public void UpdateLocks(Dictionary<string, int> locks)
@@ -36,8 +61,19 @@ public class PlayerManager : BasicManager
 		_featureLocks = locks;
 	}
 
+	/// <summary>
+	/// Whether the server locks the feature ("upgrade", "fusion", "runes", "mythic"): a lock above 0.
+	/// </summary>
+	public bool IsFeatureLocked(string feature)
+	{
+		int locked;
+		return _featureLocks.TryGetValue(feature, out locked) && locked > 0;
+	}
+
 	public void UpdateUserData(ServiceUserData userData)
 	{
 		VIPPoints = userData.VIPPoints;
+		SalvagePoints = userData.SalvagePoints;
+		WarBonds = userData.WarBonds;
 	}
 }

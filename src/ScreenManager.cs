@@ -1,11 +1,58 @@
 /*
- * Shows the game's screens and its messages to the player.
+ * Shows the game's screens and its messages to the player: a screen is its scene; messages and
+ * notices drop in on the toast at the top of the screen; tooltips open in the tooltip popup.
  */
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class ScreenManager : BasicManager
 {
+	[ResourcePath]
+	public string toastPrefab;
+	public PopupLoaderHook tooltipPopup;
+
+	private ToastNotif _toast;
+	private TooltipPopup _tooltip;
+
+	/// <summary>
+	/// The tooltip popup, loaded on first use and again once its scene is gone.
+	/// </summary>
+	public TooltipPopup Tooltip
+	{
+		get
+		{
+			if (_tooltip == null)
+			{
+				_tooltip = tooltipPopup.OpenPopup<TooltipPopup>();
+			}
+			return _tooltip;
+		}
+	}
+
+	/// <summary>
+	/// The toast, made once and kept with the managers across scenes.
+	/// </summary>
+	ToastNotif Toast
+	{
+		get
+		{
+			if (_toast == null)
+			{
+				_toast = Instantiate(Resources.Load<GameObject>(toastPrefab), transform).GetComponent<ToastNotif>();
+			}
+			return _toast;
+		}
+	}
+
+	/// <summary>
+	/// Shows the screen: loads its scene.
+	/// </summary>
+	public void NavigateTo(TScreen screen, bool addToHistory, string param = "")
+	{
+		SceneManager.LoadScene(screen.ToString());
+	}
+
 	public void Say(string message)
 	{
 		Say(string.Empty, message);
@@ -14,6 +61,16 @@ public class ScreenManager : BasicManager
 	public void Say(string title, string message)
 	{
 		Debug.Log(string.IsNullOrEmpty(title) ? message : title + ": " + message);
+		Toast.Say(title, message);
+	}
+
+	/// <summary>
+	/// A one-line notice, shown as the toast's title.
+	/// </summary>
+	public void Notify(string message)
+	{
+		Debug.Log(message);
+		Toast.Say(message, string.Empty);
 	}
 
 	public void OpenNewSuppliesPopup(List<ServiceCardData> cards, List<ServiceUserItemData> items, string title, string prefab, int bundle, int limit = 0)

@@ -19,10 +19,14 @@ public class ServiceUserData : ServiceData
 	}
 
 	public int VIPPoints { get; private set; }
+	public int SalvagePoints { get; private set; }
+	public int WarBonds { get; private set; }
 
 	public override void Map(JSONObject json)
 	{
 		base.Map(json);
 		VIPPoints = json.ToJSONInt("vip_points");
+		SalvagePoints = json.ToJSONInt("salvage_points");
+		WarBonds = json.ToJSONInt("war_bonds");
 	}
 }

@@ -8,6 +8,8 @@ using System.Collections;
 public class TyrantMobileService : SynapseServer
 {
 	public const string MESSAGE_GET_USER_ACCOUNT = "getUserAccount";
+	public const string MESSAGE_GET_USER_DECKS = "getUserDecks";
+	public const string MESSAGE_GET_MISSION_DATA = "getMissionData";
 
 	public TyrantMobileService(string url, string userID, string password) : base(url, userID, password)
 	{
@@ -15,6 +17,21 @@ public class TyrantMobileService : SynapseServer
 
 	public IEnumerator GetUserAccount(APICallback callback)
 	{
-		return SendAPI(MESSAGE_GET_USER_ACCOUNT, null, true, json => callback(new APIResponse(json)));
+		return Send(MESSAGE_GET_USER_ACCOUNT, callback);
+	}
+
+	public IEnumerator GetUserDecks(APICallback callback)
+	{
+		return Send(MESSAGE_GET_USER_DECKS, callback);
+	}
+
+	public IEnumerator GetMissionData(APICallback callback)
+	{
+		return Send(MESSAGE_GET_MISSION_DATA, callback);
+	}
+
+	IEnumerator Send(string message, APICallback callback)
+	{
+		return SendAPI(message, null, true, json => callback(new APIResponse(json)));
 	}
 }

@@ -1,6 +1,7 @@
 // The host's scene list and prefabs, as Unity's build settings and the editor's assets would hold
 // them: what each scene and prefab the game loads puts in place. The editor's scenes are not
 // written; each builder makes only the objects and settings the game's code needs.
+using System.Reflection;
 using UnityEngine;
 using UnityStandIn;
 
@@ -10,11 +11,31 @@ namespace Host
 	{
 		public const string First = "Boot";
 		public const string ProfileSyncPopupPath = "Popups/ProfileSyncPopup";
+		public const string ToastPath = "UI/ToastNotif";
+		public const string CardPath = "UI/UICard";
+		public const string TooltipPopupPath = "Popups/TooltipPopup";
+		public const string SettingsPopupPath = "Popups/SettingsPopup";
+		public const string ResumeBattlePopupPath = "Popups/ResumeBattlePopup";
+		public const string ConfirmSalvagePopupPath = "Popups/ConfirmSalvagePopup";
+		public const string SwapDeckPopupPath = "Popups/SwapDeckPopup";
+		public const string CardImprovementPopupPath = "Popups/CardImprovementPopup";
+		public const string AutoBattlePopupPath = "Popups/AutoBattlePopup";
+		public const string ConfirmMaxUpgradePopupPath = "Popups/ConfirmMaxUpgradePopup";
 
 		public static void Register()
 		{
 			Engine.SceneBuilders[First] = BuildFirst<Managers>;
 			Engine.PrefabBuilders[ProfileSyncPopupPath] = popup => popup.AddComponent<ProfileSyncPopup>();
+			Engine.PrefabBuilders[ToastPath] = BuildToast;
+			Engine.PrefabBuilders[CardPath] = card => card.AddComponent<UICard>();
+			Engine.PrefabBuilders[TooltipPopupPath] = BuildTooltipPopup;
+			Engine.PrefabBuilders[SettingsPopupPath] = BuildSettingsPopup;
+			Engine.PrefabBuilders[ResumeBattlePopupPath] = popup => AddPopup<ResumeBattlePopup>(popup);
+			Engine.PrefabBuilders[ConfirmSalvagePopupPath] = BuildConfirmSalvagePopup;
+			Engine.PrefabBuilders[SwapDeckPopupPath] = BuildSwapDeckPopup;
+			Engine.PrefabBuilders[CardImprovementPopupPath] = BuildCardImprovementPopup;
+			Engine.PrefabBuilders[AutoBattlePopupPath] = BuildAutoBattlePopup;
+			Engine.PrefabBuilders[ConfirmMaxUpgradePopupPath] = BuildConfirmMaxUpgradePopup;
 		}
 
 		/// <summary>The first scene: the managers object, kept across scene loads, with the audio sources and popups its managers are given.</summary>
@@ -27,7 +48,152 @@ namespace Host
 			audio.musicSource2 = managers.AddComponent<AudioSource>();
 			audio.soundfxSource = managers.AddComponent<AudioSource>();
 			managers.AddComponent<AuthenticationManager>().confPopup.PopupPath = ProfileSyncPopupPath;
+			ScreenManager screens = managers.AddComponent<ScreenManager>();
+			screens.toastPrefab = ToastPath;
+			screens.tooltipPopup.PopupPath = TooltipPopupPath;
 			managers.AddComponent<T>();
+		}
+
+		static void BuildToast(GameObject toast)
+		{
+			ToastNotif notif = toast.AddComponent<ToastNotif>();
+			notif.Title = Child<tk2dTextMesh>(toast, "Title");
+			notif.Desc = Child<tk2dTextMesh>(toast, "Desc");
+			notif.Timer = Child<tk2dTextMesh>(toast, "Timer");
+			notif.Anchor = toast.AddComponent<tk2dCameraAnchor>();
+			notif.ConfirmButton = Child(toast, "ConfirmButton");
+			notif.DenyButton = Child(toast, "DenyButton");
+			notif.DropDistance = 80f;
+			notif.DropSpeed = 4f;
+			notif.NotifTime = 3f;
+		}
+
+		static void BuildTooltipPopup(GameObject popup)
+		{
+			TooltipPopup tooltip = AddPopup<TooltipPopup>(popup);
+			tooltip.nameLabel = Child<tk2dTextMesh>(popup, "Name");
+			tooltip.label = Child<tk2dTextMesh>(popup, "Label");
+			tooltip.icon = Child<tk2dSprite>(popup, "Icon");
+		}
+
+		static void BuildSettingsPopup(GameObject popup)
+		{
+			SettingsPopup settings = AddPopup<SettingsPopup>(popup);
+			Link(settings, "cardDisplayButton", Child<tk2dSprite>(popup, "CardDisplayButton"));
+			Link(settings, "ActivateSettingSFX", Clip("setting_on"));
+			Link(settings, "DeactivateSettingSFX", Clip("setting_off"));
+		}
+
+		static void BuildConfirmSalvagePopup(GameObject popup)
+		{
+			ConfirmSalvagePopup salvage = AddPopup<ConfirmSalvagePopup>(popup);
+			tk2dTextMesh[] counts = new tk2dTextMesh[5];
+			for (int i = 0; i < counts.Length; i++)
+			{
+				counts[i] = Child<tk2dTextMesh>(popup, "Rarity" + (i + 1));
+			}
+			Link(salvage, "RarityScrapCounts", counts);
+			Link(salvage, "MythicIndicator", Child(popup, "MythicIndicator"));
+			Link(salvage, "RuneScrapCount", Child<tk2dTextMesh>(popup, "RuneScrapCount"));
+			Link(salvage, "RuneScrapIcon", Child<tk2dSprite>(popup, "RuneScrapIcon"));
+			Link(salvage, "ScrapAmount", Child<tk2dTextMesh>(popup, "ScrapAmount"));
+			Link(salvage, "ScrapMessage", Child<tk2dTextMesh>(popup, "ScrapMessage"));
+		}
+
+		static void BuildSwapDeckPopup(GameObject popup)
+		{
+			SwapDeckPopup swap = AddPopup<SwapDeckPopup>(popup);
+			swap.DeckSlots = new DeckSlot[3];
+			for (int i = 0; i < swap.DeckSlots.Length; i++)
+			{
+				DeckSlot slot = swap.DeckSlots[i] = Child<DeckSlot>(popup, "DeckSlot" + (i + 1));
+				slot.portrait = Child<tk2dSprite>(slot.gameObject, "Portrait");
+				slot.lockedIcon = Child(slot.gameObject, "Locked");
+				slot.selectedFrame = Child(slot.gameObject, "Selected");
+				slot.selectedFrame.SetActive(false);
+			}
+			swap.Deck = Child<DeckPanel>(popup, "Deck");
+			swap.DeckSlotSelectedSound = Clip("deck_slot");
+		}
+
+		static void BuildCardImprovementPopup(GameObject popup)
+		{
+			CardImprovementPopup improvement = AddPopup<CardImprovementPopup>(popup);
+			TabButtonCollection tabs = Child<TabButtonCollection>(popup, "Tabs");
+			TabButton embed = Child<TabButton>(tabs.gameObject, "EmbedTab");
+			embed.tabID = "embed";
+			embed.tabPanel = Child<RuneEmbedPanel>(popup, "EmbedPanel").gameObject;
+			TabButton upgradeFuse = Child<TabButton>(tabs.gameObject, "UpgradeFuseTab");
+			upgradeFuse.tabID = "upgradefuse";
+			upgradeFuse.tabPanel = Child<FusePopup>(popup, "UpgradeFusePanel").gameObject;
+			Link(improvement, "tabCollection", tabs);
+		}
+
+		/// <summary>The slider runs from x -100 to 100 (screen x 412 to 612 at 1024 wide), its container covering x -120 to 120 and y -20 to 20.</summary>
+		static void BuildAutoBattlePopup(GameObject popup)
+		{
+			AutoBattlePopup auto = AddPopup<AutoBattlePopup>(popup);
+			Link(auto, "title", Child<tk2dTextMesh>(popup, "Title"));
+			Link(auto, "desc", Child<tk2dTextMesh>(popup, "Desc"));
+			GameObject slider = Child(popup, "Slider");
+			slider.AddComponent<BoxCollider>().size = new Vector3(240f, 40f, 1f);
+			Link(auto, "sliderContainer", slider);
+			Link(auto, "min", Child(slider, "Min", -100f).transform);
+			Link(auto, "max", Child(slider, "Max", 100f).transform);
+			Link(auto, "val", Child(slider, "Handle", 100f).transform);
+			Link(auto, "minLabel", Child<tk2dTextMesh>(popup, "MinLabel"));
+			Link(auto, "maxLabel", Child<tk2dTextMesh>(popup, "MaxLabel"));
+			CenterIconLabel counter = Child<CenterIconLabel>(popup, "Counter");
+			counter.label = Child<tk2dTextMesh>(counter.gameObject, "Label");
+			counter.icon = Child<tk2dSprite>(counter.gameObject, "Icon");
+			Link(auto, "itemCounter", counter);
+			Link(auto, "shadow", Child(popup, "Shadow"));
+		}
+
+		static void BuildConfirmMaxUpgradePopup(GameObject popup)
+		{
+			ConfirmMaxUpgradePopup upgrade = AddPopup<ConfirmMaxUpgradePopup>(popup);
+			Link(upgrade, "buttonSprite", Child<tk2dSprite>(popup, "UpgradeButton"));
+			PagedGrid grid = Child<PagedGrid>(popup, "RequiredItems");
+			Child<GridElement>(grid.gameObject, "Item1");
+			Child<GridElement>(grid.gameObject, "Item2");
+			Link(upgrade, "RequiredItemsGrid", grid);
+			Link(upgrade, "CurrentCardSlot", Child(popup, "CurrentCard").transform);
+			Link(upgrade, "MaxCardSlot", Child(popup, "MaxCard").transform);
+			Link(upgrade, "CardPrefab", Resources.Load<GameObject>(CardPath).GetComponent<UICard>());
+		}
+
+		/// <summary>A popup with the game's button sounds.</summary>
+		static T AddPopup<T>(GameObject popup) where T : Popup
+		{
+			T component = popup.AddComponent<T>();
+			component.ButtonTappedSound = Clip("ui_on");
+			component.CloseTappedSound = Clip("ui_off");
+			return component;
+		}
+
+		static AudioClip Clip(string name)
+		{
+			return new AudioClip { name = name };
+		}
+
+		static GameObject Child(GameObject parent, string name, float x = 0f)
+		{
+			GameObject child = new GameObject(name);
+			child.transform.SetParent(parent.transform, false);
+			child.transform.localPosition = new Vector3(x, 0f, 0f);
+			return child;
+		}
+
+		static T Child<T>(GameObject parent, string name) where T : Component
+		{
+			return Child(parent, name).AddComponent<T>();
+		}
+
+		/// <summary>Sets a serialized field, private ones too, as the editor links an object into it.</summary>
+		static void Link(Component target, string field, object value)
+		{
+			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 		}
 	}
 }

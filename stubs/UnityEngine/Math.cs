@@ -184,6 +184,7 @@ namespace UnityEngine
 		public Vector3 extents { get { return size * 0.5f; } set { size = value * 2f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
+		public bool Contains(Vector3 p) { Vector3 a = min, b = max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
 	}
 
 	public struct Rect

@@ -42,6 +42,7 @@ namespace Tyrant.Data
 		public List<int> CardSubType {get;set;}
 		public int Order { get; set; }
 		public bool IsShardCard { get; set; }
+		public int FragmentItemID { get; set; } // the item a shard card's upgrades cost
 		public bool CannotSalvage { get; set; }
 
 		public bool IsCommander
