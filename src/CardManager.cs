@@ -7,16 +7,14 @@ using Tyrant.Data;
 
 public class CardManager : BasicManager
 {
-	public const string CARDS_FIELD = "cards_xml";
-
 	private StaticDataProvider<Card, CardMapper> _cards;
 	private StaticDataProvider<CardLevel, CardLevelMapper> _levels;
 
 	public override void OnAPIResponse(JSONObject json)
 	{
-		if (json.HasField(CARDS_FIELD))
+		if (json.HasField("cards_xml"))
 		{
-			string xml = json.ToJSONStringFromStr(CARDS_FIELD);
+			string xml = json.ToJSONStringFromStr("cards_xml");
 			_cards = new StaticDataProvider<Card, CardMapper>(xml);
 			_levels = new StaticDataProvider<CardLevel, CardLevelMapper>(xml);
 		}

@@ -91,6 +91,10 @@ public class ScreensTests
 			settings.ClosePopup();
 			Assert.False(settings.gameObject.activeSelf);
 			Assert.Equal("ui_off", LastSound);
+
+			Managers.Player.GroupCardsSetting = true;
+			settings.OpenPopup();
+			Assert.True(Shows(indicator, "indicator_green"));
 		}
 	}
 
