@@ -41,6 +41,10 @@ public class Managers : DorvaDex.AbstractManagers
 	static public BattleEffectsManager BattleEffects { get; private set; }
 	[Manager(InitStageArg = 2)]
 	static public CardManager Card { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public InventoryManager Inventory { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public MissionManager Mission { get; private set; }
 
 	protected override string _UserID
 	{
