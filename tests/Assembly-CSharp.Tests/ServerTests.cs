@@ -158,7 +158,7 @@ public class ServerTests
 	[Fact]
 	public void TheDataCacheIsKeptInAFileReplayedAtStartAndItsVersionsAreSent()
 	{
-		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser.Replace("}", ",\"data_cache\":[{\"id\":\"items\",\"version\":\"3\"}],\"items\":{\"count\":8}}")))
+		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser.Replace("}", ",\"data_cache\":[{\"id\":\"news\",\"version\":\"3\"}],\"news\":{\"count\":8}}")))
 		{
 			Game.Start();
 			string folder = Application.persistentDataPath;
@@ -170,8 +170,8 @@ public class ServerTests
 			Host.Scenes.Register();
 			SceneManager.LoadScene(Host.Scenes.First);
 			Assert.True(Engine.RunUntil(() => AbstractManagers.IsReady, 2000));
-			Assert.Equal(8, AbstractManagers.Data.GetJSONData("items\\count").IntValue);
-			Assert.Equal("3", server.Server.Calls.Last().Form["items_version"]);
+			Assert.Equal(8, AbstractManagers.Data.GetJSONData("news\\count").IntValue);
+			Assert.Equal("3", server.Server.Calls.Last().Form["news_version"]);
 		}
 	}
 
