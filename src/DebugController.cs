@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using DorvaDex.News;
 
 public class DebugController : MonoBehaviour
 {

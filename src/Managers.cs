@@ -45,6 +45,8 @@ public class Managers : DorvaDex.AbstractManagers
 	static public InventoryManager Inventory { get; private set; }
 	[Manager(InitStageArg = 2)]
 	static public MissionManager Mission { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public DebugManager Debug { get; private set; }
 
 	protected override string _UserID
 	{

@@ -6,8 +6,7 @@
  */
 using UnityEngine;
 using Tyrant.Data;
-using DorvaDex.News;
-using DorvaDex.AbstractManagers;
+using static DorvaDex.AbstractManagers;
 
 [AddComponentMenu("Tyrant/Reset/Reset Controller")]
 public class ResetController : MonoBehaviour
@@ -21,7 +20,7 @@ public class ResetController : MonoBehaviour
     void Start()
     {
         // Ensure all manager scripts are removed from the scene before starting the validation sequence.
-        AbstractManager.ForceShutdown();
+        DorvaDex.AbstractManagers.ForceShutdown();
     }
     
     void Update()
@@ -36,7 +35,7 @@ public class ResetController : MonoBehaviour
     
     void OnManagersShutdown()
     {
-        AbstractManager.ForceStartup();
+        DorvaDex.AbstractManagers.ForceStartup();
     }
     
     void OnManagersBecameReady()

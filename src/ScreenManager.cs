@@ -16,6 +16,7 @@ public class ScreenManager : BasicManager
 	[ResourcePath]
 	public string toastPrefab;
 	public PopupLoaderHook tooltipPopup;
+	public readonly OnScreenKeyboard keyboard = new OnScreenKeyboard();
 
 	private ToastNotif _toast;
 	private TooltipPopup _tooltip;
@@ -48,6 +49,14 @@ public class ScreenManager : BasicManager
 			}
 			return _toast;
 		}
+	}
+
+	/// <summary>
+	/// The managers are ready again after a reset. The screens keep nothing the restart changes:
+	/// the toast stays with the managers and the tooltip is loaded again once its scene is gone.
+	/// </summary>
+	public void BecameReady()
+	{
 	}
 
 	/// <summary>

@@ -10,6 +10,10 @@ public class TyrantMobileService : SynapseServer
 	public const string MESSAGE_GET_USER_ACCOUNT = "getUserAccount";
 	public const string MESSAGE_GET_USER_DECKS = "getUserDecks";
 	public const string MESSAGE_GET_MISSION_DATA = "getMissionData";
+	public const string MESSAGE_DEBUG_ADD_SHARDS = "debugAddShards";
+	public const string MESSAGE_DEBUG_ADD_GOLD = "debugAddGold";
+	public const string MESSAGE_DEBUG_ADD_DUST = "debugAddDust";
+	public const string MESSAGE_DEBUG_RESET_DAILY_BONUS = "debugResetDailyBonus";
 
 	public TyrantMobileService(string url, string userID, string password) : base(url, userID, password)
 	{
@@ -30,8 +34,33 @@ public class TyrantMobileService : SynapseServer
 		return Send(MESSAGE_GET_MISSION_DATA, callback);
 	}
 
-	IEnumerator Send(string message, APICallback callback)
+	public IEnumerator DebugAddShards(int amount, APICallback callback)
 	{
-		return SendAPI(message, null, true, json => callback(new APIResponse(json)));
+		return Send(MESSAGE_DEBUG_ADD_SHARDS, callback, Amount(amount));
+	}
+
+	public IEnumerator DebugAddGold(int amount, APICallback callback)
+	{
+		return Send(MESSAGE_DEBUG_ADD_GOLD, callback, Amount(amount));
+	}
+
+	public IEnumerator DebugAddDust(int amount, APICallback callback)
+	{
+		return Send(MESSAGE_DEBUG_ADD_DUST, callback, Amount(amount));
+	}
+
+	public IEnumerator DebugResetDailyBonus(APICallback callback)
+	{
+		return Send(MESSAGE_DEBUG_RESET_DAILY_BONUS, callback);
+	}
+
+	static Hashtable Amount(int amount)
+	{
+		return new Hashtable { { "amount", amount } };
+	}
+
+	IEnumerator Send(string message, APICallback callback, Hashtable args = null)
+	{
+		return SendAPI(message, args, true, json => callback(new APIResponse(json)));
 	}
 }

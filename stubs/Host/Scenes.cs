@@ -27,6 +27,8 @@ namespace Host
 		public static void Register()
 		{
 			Engine.SceneBuilders[First] = BuildFirst<Managers>;
+			Engine.SceneBuilders[TScreen.ResetScreen.ToString()] = () => new GameObject("ResetController").AddComponent<ResetController>();
+			Engine.SceneBuilders[TScreen.DebugScreen.ToString()] = BuildDebugScreen;
 			Engine.PrefabBuilders[ProfileSyncPopupPath] = popup => popup.AddComponent<ProfileSyncPopup>();
 			Engine.PrefabBuilders[LoadingSpinnerPath] = spinner => { };
 			Engine.PrefabBuilders[OfferwallPopupPath] = popup =>
@@ -63,6 +65,19 @@ namespace Host
 			screens.toastPrefab = ToastPath;
 			screens.tooltipPopup.PopupPath = TooltipPopupPath;
 			managers.AddComponent<T>();
+		}
+
+		/// <summary>The debug screen: its controller with the user id, password and version labels.</summary>
+		static void BuildDebugScreen()
+		{
+			GameObject screen = new GameObject("DebugController");
+			DebugController debug = screen.AddComponent<DebugController>();
+			debug.SuccessSound = Clip("success");
+			debug.FailSound = Clip("fail");
+			debug.UserIDSlot = Child<tk2dTextMesh>(screen, "UserID");
+			debug.PasswordSlot = Child<tk2dTextMesh>(screen, "Password");
+			debug.VersionSlot = Child<tk2dTextMesh>(screen, "Version");
+			debug.CrashObjectTemplate = Child(screen, "CrashObject");
 		}
 
 		static void BuildToast(GameObject toast)
