@@ -80,12 +80,15 @@ public class DebugTests
 	[Fact]
 	public void ResetAssetBundlesEmptiesTheBundleCacheAndGoesToTheResetScreen()
 	{
-		using (TestServer server = new TestServer().Reply("getUserAccount", Login).Reply("bundles/b1", "card_art"))
+		string login = Login.Insert(1, "\"asset_bundles\":[{\"id\":2,\"bundle_name\":\"ui.unity3d\",\"version\":1}],");
+		using (TestServer server = new TestServer().Reply("getUserAccount", login).Reply("bundles/ui.unity3d", "icon_gold"))
 		{
 			Game.Start();
-			string url = server.Server.Url + "bundles/b1";
-			WWW download = WWW.LoadFromCacheOrDownload(url, 1);
-			Assert.True(Engine.RunUntil(() => download.isDone, 2000));
+			GameObject icon = null;
+			Managers.AssetBundles.loadBundle(2);
+			Managers.AssetBundles.LoadAsset<GameObject>("icon_gold", 2, asset => icon = asset);
+			Assert.True(Engine.RunUntil(() => icon != null, 2000));
+			string url = server.Server.Url + "bundles/ui.unity3d";
 			Assert.True(Caching.IsVersionCached(url, 1));
 
 			OpenDebugScreen().ResetAssetBundlesTapped();
@@ -185,7 +188,7 @@ public class DebugTests
 			Engine.PlayedClips.Clear();
 			debug.AddGoldTapped();
 			Assert.True(Engine.RunUntil(() => Managers.Initialization.Version == "v2", 2000));
-			Engine.RunFrames(10);
+			Engine.RunFrames(30);
 			Assert.Equal(logins, CallsOf(server, "getUserAccount"));
 			Assert.Equal(points, Managers.Player.SalvagePoints);
 			Assert.Empty(Engine.PlayedClips);
