@@ -1,5 +1,6 @@
 /*
- * A label with an icon beside it: Refresh sets the text and, when one is named, the icon.
+ * A label with an icon beside it: Refresh sets the text and, when one is named, the icon; Text
+ * sets the text alone.
  */
 using UnityEngine;
 
@@ -7,6 +8,11 @@ public class CenterIconLabel : MonoBehaviour
 {
 	public tk2dTextMesh label;
 	public tk2dSprite icon;
+
+	public string Text
+	{
+		set { label.text = value; }
+	}
 
 	public void Refresh(string text, string iconName, int bundle, TSprite type)
 	{

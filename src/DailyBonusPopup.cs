@@ -4,7 +4,7 @@
  * enabled, it redraws the countdown to the next day every frame.
  */
 using UnityEngine;
-using DorvaDex.AbstractManagers;
+using static DorvaDex.AbstractManagers;
 
 public class DailyBonusPopup : Popup
 {
@@ -30,8 +30,8 @@ public class DailyBonusPopup : Popup
         // The rewards are converted to ServiceDailyBonusRewardData, the type each grid element
         // casts its data to.
         rewardsGrid.RefreshData(DorvaDex.Data.DataObject.convertDataList<ServiceDailyBonusRewardData>(Managers.DailyBonus.GetRewards()));
-        titleLabel.text = AbstractManager.Localization.FormatLookup(LocalizationKeys.CLIENT_FMT_MON_DAILY_BONUSES, AbstractManager.Localization.GetMonthName());
-        descLabel.text = AbstractManager.Localization.FormatLookup(LocalizationKeys.CLIENT_FMT_DAILY_BONUS_DESC, AbstractManager.Localization.GetMonthName());
+        titleLabel.text = DorvaDex.AbstractManagers.Localization.FormatLookup(LocalizationKeys.CLIENT_FMT_MON_DAILY_BONUSES, DorvaDex.AbstractManagers.Localization.GetMonthName());
+        descLabel.text = DorvaDex.AbstractManagers.Localization.FormatLookup(LocalizationKeys.CLIENT_FMT_DAILY_BONUS_DESC, DorvaDex.AbstractManagers.Localization.GetMonthName());
 
         // ClaimBonus runs only when a bonus is available, so opening the popup with nothing
         // available claims nothing.

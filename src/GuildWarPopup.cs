@@ -239,6 +239,7 @@ public class GuildWarPopup : MonoBehaviour, IGuildChallenge
 	/// </summary>
 	private void RefreshEmpty()
 	{
+		if (_timer != null) _timer.StopTimer();
 	    MapPrefab.LoadAsset("guild_war_castles", ICONS_BUNLE, string.Empty);
 		HomeGuildName.text = Managers.Guild.myGuildData == null ? AbstractManagers.Localization.Lookup(LocalizationKeys.CLIENT_JOIN_A_GUILD) : Managers.Guild.myGuildData.name;
 		HomeGuildRank.text = AbstractManagers.Localization.Lookup(LocalizationKeys.CLIENT_UNRANKED);

@@ -1,6 +1,7 @@
 /*
  * Looks up the game's texts by key in the table Resources/Localization (a JSON object of key to
  * text). An unknown key gives itself back. Text meshes show their localization keys through it.
+ * GetMonthName names the month of the game time.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,5 +33,13 @@ public class LocalizationManager : BasicManager
 	public string FormatLookup(string key, params object[] args)
 	{
 		return string.Format(Lookup(key), args);
+	}
+
+	/// <summary>
+	/// The name of this month, game time.
+	/// </summary>
+	public string GetMonthName()
+	{
+		return FormatUtils.DateTimeDigital(DorvaDex.AbstractManagers.GameTime.seconds, "MMMM");
 	}
 }

@@ -45,6 +45,16 @@ public class Managers : DorvaDex.AbstractManagers
 	static public InventoryManager Inventory { get; private set; }
 	[Manager(InitStageArg = 2)]
 	static public MissionManager Mission { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public GuildManager Guild { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public EventManager Event { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public CombatManager Combat { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public PvpRanksManager PvpRanks { get; private set; }
+	[Manager(InitStageArg = 2)]
+	static public DailyBonusManager DailyBonus { get; private set; }
 
 	protected override string _UserID
 	{

@@ -1,6 +1,5 @@
 using UnityEngine;
-using DorvaDex.Assets;
-using DorvaDex.AbstractManagers;
+using static DorvaDex.AbstractManagers;
 
 public class MapWarButton : MonoBehaviour
 {

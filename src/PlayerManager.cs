@@ -1,6 +1,7 @@
 /*
  * The player: the settings kept on this device, the feature locks and the user data the server
- * sends. A changed setting or user id broadcasts PLAYER_SETTING_UPDATED.
+ * sends. A changed setting or user id broadcasts PLAYER_SETTING_UPDATED; a changed location
+ * (user_data's current_location) broadcasts CHANGE_LOCATION.
  */
 using System.Collections.Generic;
 using UnityEngine;
@@ -75,6 +76,23 @@ public class PlayerManager : BasicManager
 		VIPPoints = userData.VIPPoints;
 		SalvagePoints = userData.SalvagePoints;
 		WarBonds = userData.WarBonds;
+		CurrentLocationID = userData.CurrentLocationID;
+	}
+
+	int _currentLocationID;
+
+	/// <summary>
+	/// The map location the player is at; a change broadcasts CHANGE_LOCATION with the new one.
+	/// </summary>
+	public int CurrentLocationID
+	{
+		get { return _currentLocationID; }
+		set
+		{
+			if (_currentLocationID == value) return;
+			_currentLocationID = value;
+			Messenger<int>.Broadcast("CHANGE_LOCATION", value);
+		}
 	}
 
 	string _userID;

@@ -16,6 +16,10 @@ public class ScreenManager : BasicManager
 	[ResourcePath]
 	public string toastPrefab;
 	public PopupLoaderHook tooltipPopup;
+	/// <summary>
+	/// The event info popup, which screens open to tell about an event.
+	/// </summary>
+	public PopupLoaderHook EventInfoPopup;
 
 	private ToastNotif _toast;
 	private TooltipPopup _tooltip;

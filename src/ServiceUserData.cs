@@ -21,6 +21,7 @@ public class ServiceUserData : ServiceData
 	public int VIPPoints { get; private set; }
 	public int SalvagePoints { get; private set; }
 	public int WarBonds { get; private set; }
+	public int CurrentLocationID { get; private set; }
 
 	public override void Map(JSONObject json)
 	{
@@ -28,5 +29,6 @@ public class ServiceUserData : ServiceData
 		VIPPoints = json.ToJSONInt("vip_points");
 		SalvagePoints = json.ToJSONInt("salvage_points");
 		WarBonds = json.ToJSONInt("war_bonds");
+		CurrentLocationID = json.ToJSONInt("current_location");
 	}
 }

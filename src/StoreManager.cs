@@ -1,14 +1,39 @@
 /*
- * The store: its packs, promoted cards and heroes, as the server last sent them. New store data
- * broadcasts STORE_ITEMS_UPDATED.
+ * The store: its packs, promoted cards, heroes and promoted items (the reply field promo_items), as
+ * the server last sent them. New store data broadcasts STORE_ITEMS_UPDATED. A promoted item once
+ * sent stays known by its id, in its latest form. Buying a promoted item is a server call.
  */
 using System.Collections.Generic;
+using DorvaDex.Data;
 
-public class StoreManager : BasicManager
+public class StoreManager : GameManager
 {
 	List<ServiceHeroData> _heroes = new List<ServiceHeroData>();
 	List<ServiceStorePackData> _storePacks = new List<ServiceStorePackData>();
 	List<ServicePromoCardData> _promoCards = new List<ServicePromoCardData>();
+	Dictionary<int, ServiceStoreItemData> _promoItems = new Dictionary<int, ServiceStoreItemData>();
+
+	public override void Startup()
+	{
+		_status = TManagerStatus.Started;
+	}
+
+	public override void Shutdown()
+	{
+		_status = TManagerStatus.Shutdown;
+	}
+
+	public override void OnAPIResponse(JSONObject json)
+	{
+		if (json.HasField("promo_items"))
+		{
+			foreach (ServiceStoreItemData item in json.ToJSONList<ServiceStoreItemData>("promo_items"))
+			{
+				_promoItems[item.ItemID] = item;
+			}
+			Messenger.Broadcast("STORE_ITEMS_UPDATED");
+		}
+	}
 
 	public void UpdateHeroes(List<ServiceHeroData> heroes)
 	{
@@ -24,5 +49,20 @@ public class StoreManager : BasicManager
 		_storePacks = response.StorePacks;
 		_promoCards = response.PromoCards;
 		Messenger.Broadcast("STORE_ITEMS_UPDATED");
+	}
+
+	/// <summary>
+	/// The promoted item of that id in its latest form; null when the store never had it.
+	/// </summary>
+	public ServiceStoreItemData GetPromoItem(int itemID)
+	{
+		ServiceStoreItemData item;
+		_promoItems.TryGetValue(itemID, out item);
+		return item;
+	}
+
+	public void BuyStorePromoItem(int itemID, bool useGold, CallbackBuyStorePromoItem callback)
+	{
+		StartCoroutine(_service.BuyStorePromoItem(itemID, useGold, callback));
 	}
 }

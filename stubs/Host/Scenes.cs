@@ -23,6 +23,19 @@ namespace Host
 		public const string CardImprovementPopupPath = "Popups/CardImprovementPopup";
 		public const string AutoBattlePopupPath = "Popups/AutoBattlePopup";
 		public const string ConfirmMaxUpgradePopupPath = "Popups/ConfirmMaxUpgradePopup";
+		public const string EventInfoPopupPath = "Popups/EventInfoPopup";
+		public const string DailyBonusPopupPath = "Popups/DailyBonusPopup";
+		public const string StepBoxPopupPath = "Popups/StepBoxPopup";
+		public const string StepBoxTiersPopupPath = "Popups/StepBoxTiersPopup";
+		public const string StepBoxTierDetailsPopupPath = "Popups/StepBoxTierDetailsPopup";
+		public const string CardMaxLevelPopupPath = "Popups/CardMaxLevelPopup";
+		public const string GachaPopupPath = "Popups/GachaPopup";
+		public const string DropRatePopupPath = "Popups/DropRatePopup";
+		public const string StepBoxTierCellPath = "UI/StepBoxTierCell";
+		public const string RewardCellPath = "UI/RewardCell";
+		public const string MemberBoxPath = "UI/MemberBox";
+		public const string MapWarButtonPath = "UI/MapWarButton";
+		public const string GuildWars = "GuildWars";
 
 		public static void Register()
 		{
@@ -46,6 +59,48 @@ namespace Host
 			Engine.PrefabBuilders[CardImprovementPopupPath] = BuildCardImprovementPopup;
 			Engine.PrefabBuilders[AutoBattlePopupPath] = BuildAutoBattlePopup;
 			Engine.PrefabBuilders[ConfirmMaxUpgradePopupPath] = BuildConfirmMaxUpgradePopup;
+			Engine.PrefabBuilders[EventInfoPopupPath] = popup =>
+			{
+				EventInfoPopup info = AddPopup<EventInfoPopup>(popup);
+				info.timeLabel = Child<tk2dTextMesh>(popup, "Time");
+				info.panels = new[] { Child(popup, "info"), Child(popup, "rewards") };
+			};
+			Engine.PrefabBuilders[DailyBonusPopupPath] = BuildDailyBonusPopup;
+			Engine.PrefabBuilders[RewardCellPath] = cell => cell.AddComponent<GridElement>();
+			Engine.PrefabBuilders[StepBoxTierCellPath] = cell => AddTierElement(cell, "Background", "Arrow", "Shadow");
+			Engine.PrefabBuilders[StepBoxTierDetailsPopupPath] = popup =>
+			{
+				AddPopup<Popup>(popup);
+				JsonUtility.FromJsonOverwrite("{\"ItemEntryCap\":3}", AddTierElement(popup, "MessageLabel", "MessageGroup", "Rewards"));
+			};
+			Engine.PrefabBuilders[StepBoxTiersPopupPath] = popup =>
+			{
+				StepBoxTiersPopup tiers = AddPopup<StepBoxTiersPopup>(popup);
+				Link(tiers, "TierMessageLabel", "TierGrid");
+				SetField(tiers, "dropRatePopupPath", DropRatePopupPath);
+			};
+			Engine.PrefabBuilders[StepBoxPopupPath] = BuildStepBoxPopup;
+			Engine.PrefabBuilders[CardMaxLevelPopupPath] = popup =>
+			{
+				CardMaxLevelPopup max = AddPopup<CardMaxLevelPopup>(popup);
+				max.CardSlot = Child(popup, "CardSlot").transform;
+				max.CardPrefab = Resources.Load<GameObject>(CardPath).GetComponent<UICard>();
+			};
+			Engine.PrefabBuilders[GachaPopupPath] = popup =>
+			{
+				GachaPopup gacha = AddPopup<GachaPopup>(popup);
+				gacha.contentsGrid = Child<PagedGrid>(popup, "Contents");
+				for (int i = 0; i < 3; i++)
+				{
+					Child<GridElement>(gacha.contentsGrid.gameObject, "Item" + i);
+				}
+			};
+			Engine.PrefabBuilders[DropRatePopupPath] = popup => Link(AddPopup<DropRatePopup>(popup), "titleLabel", "descLabel", "ratesLabel");
+			Engine.PrefabBuilders[MemberBoxPath] = box => Link(box.AddComponent<MemberBox>(), "badgeIcon", "onlineIcon", "nameLabel", "rankLabel", "levelLabel", "lastActivityLabel", "gpLabel", "inviteButton", "uninviteButton");
+			Engine.PrefabBuilders[MapWarButtonPath] = button => Link(button.AddComponent<MapWarButton>(), "prefab");
+			Engine.PrefabBuilders["UI/defeat"] = message => { };
+			Engine.PrefabBuilders["UI/guild_war_victory"] = message => { };
+			Engine.SceneBuilders[GuildWars] = BuildGuildWars;
 		}
 
 		/// <summary>The first scene: the managers object, kept across scene loads, with the audio sources and popups its managers are given.</summary>
@@ -57,11 +112,13 @@ namespace Host
 			audio.musicSource = managers.AddComponent<AudioSource>();
 			audio.musicSource2 = managers.AddComponent<AudioSource>();
 			audio.soundfxSource = managers.AddComponent<AudioSource>();
+			audio.SoundBank = new[] { Clip("ui_on"), Clip("ui_off") };
 			managers.AddComponent<AuthenticationManager>().confPopup.PopupPath = ProfileSyncPopupPath;
 			JsonUtility.FromJsonOverwrite("{\"offerwallPopupPath\":\"" + OfferwallPopupPath + "\"}", managers.AddComponent<IronSourceManager>());
 			ScreenManager screens = managers.AddComponent<ScreenManager>();
 			screens.toastPrefab = ToastPath;
 			screens.tooltipPopup.PopupPath = TooltipPopupPath;
+			screens.EventInfoPopup.PopupPath = EventInfoPopupPath;
 			managers.AddComponent<T>();
 		}
 
@@ -172,6 +229,80 @@ namespace Host
 			SetField(upgrade, "CurrentCardSlot", Child(popup, "CurrentCard").transform);
 			SetField(upgrade, "MaxCardSlot", Child(popup, "MaxCard").transform);
 			SetField(upgrade, "CardPrefab", Resources.Load<GameObject>(CardPath).GetComponent<UICard>());
+		}
+
+		static void BuildDailyBonusPopup(GameObject popup)
+		{
+			DailyBonusPopup bonus = AddPopup<DailyBonusPopup>(popup);
+			Link(bonus, "rewardsGrid", "titleLabel", "descLabel", "nextRewardTimerLabel");
+			for (int i = 0; i < 4; i++)
+			{
+				Link(Child<DailyBonusElement>(Field<PagedGrid>(bonus, "rewardsGrid").gameObject, "Day" + (i + 1)), "sprite", "shadow", "quantityLabel");
+			}
+		}
+
+		static void BuildStepBoxPopup(GameObject popup)
+		{
+			StepBoxPopup box = AddPopup<StepBoxPopup>(popup);
+			SetField(box, "CardPrefab", Resources.Load<GameObject>(CardPath).GetComponent<UICard>());
+			Link(box, "Title", "TimeLeftLabel", "TierProgressLabel", "HCInventory", "TierProgress", "NextTierProgress", "TierBackground", "CardSlot", "Box");
+			SetField(box, "CurrentTier", AddTierElement(Child(popup, "CurrentTier"), "MessageLabel", "Rewards"));
+			SetField(box, "StepBoxTierPopupPath", StepBoxTiersPopupPath);
+			SetField(box, "CardFusionPopupPath", CardMaxLevelPopupPath);
+			SetField(box, "GachaBoxPopupPath", GachaPopupPath);
+		}
+
+		/// <summary>A step-box tier element with its tier label, cost and the named parts, its selected sprites and details popup.</summary>
+		static StepBoxTierElement AddTierElement(GameObject parent, params string[] parts)
+		{
+			StepBoxTierElement tier = parent.AddComponent<StepBoxTierElement>();
+			Link(tier, "TierLabel", "Cost");
+			Link(tier, parts);
+			Field<CenterIconLabel>(tier, "Cost").label = Child<tk2dTextMesh>(Field<CenterIconLabel>(tier, "Cost").gameObject, "Label");
+			JsonUtility.FromJsonOverwrite("{\"SelectedSprite\":\"tier_selected\",\"UnselectedSprite\":\"tier_unselected\",\"TierDetailsPopup\":\"" + StepBoxTierDetailsPopupPath + "\"}", tier);
+			return tier;
+		}
+
+		/// <summary>The guild war screen, with its sounds.</summary>
+		static void BuildGuildWars()
+		{
+			GuildWarPopup war = new GameObject("GuildWarPopup").AddComponent<GuildWarPopup>();
+			Link(war, "HomePointsIcon", "VsIcon", "BannerIcon", "EnergyCostIcon", "EnergyIcon", "HistoryIcon", "HistoryButton", "DebugLabel",
+				"HomeGuildName", "HomeGuildRank", "HomeGuildPoints", "HomeGuildProgress", "AwayGuildName", "AwayGuildRank", "AwayGuildPoints", "AwayGuildProgress",
+				"TimeLabel", "SubHeaderTimeLabel", "EnergyLabel", "EnergyCostLabel", "NoEnergyLabel", "WaitingMessage", "BattleButton", "BattleButtonBG",
+				"RewardsButton", "awayBoardHeader", "historyBoardHeader", "AwayPointsIcon", "MapPrefab", "MessengerAsset", "MessengerLabel", "Shadow");
+			SetField(war, "BeginSound", Clip("war_begin"));
+			SetField(war, "VictorySound", Clip("war_victory"));
+			SetField(war, "DefeatSound", Clip("war_defeat"));
+		}
+
+		/// <summary>
+		/// Links each named serialized field to a new child of that name: the bare child for a GameObject or Transform field, else
+		/// the child with a component of the field's type; a gauge gets its fill, a slide grid its content and a reward cell.
+		/// </summary>
+		static void Link(Component target, params string[] fields)
+		{
+			foreach (string name in fields)
+			{
+				FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				GameObject child = Child(target.gameObject, name);
+				object part = field.FieldType == typeof(GameObject) ? child : field.FieldType == typeof(Transform) ? child.transform : (object)child.AddComponent(field.FieldType);
+				if (part is GaugeBar gauge)
+				{
+					gauge.Fill = Child(child, "Fill").transform;
+				}
+				if (part is SuperSlideGrid grid)
+				{
+					grid.Content = Child(child, "Content").transform;
+					grid.ElementPrefab = Resources.Load<GameObject>(name == "TierGrid" ? StepBoxTierCellPath : RewardCellPath).GetComponent<GridElement>();
+				}
+				field.SetValue(target, part);
+			}
+		}
+
+		static T Field<T>(object target, string field)
+		{
+			return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 		}
 
 		/// <summary>A popup with the game's button sounds.</summary>
