@@ -3,8 +3,9 @@
  * guild (null when none); faction_war_event is the guild war event (null when none) and comes with
  * faction_war, the current war (absent when no match is made), faction_war_history, the past wars
  * (the last one's result is announced), and faction_war_recruit_message, the text shown while the
- * guild has too few members. A reply with faction_war_event stores all of them together and
- * broadcasts GUILD_WARS_UPDATED. Invites, rankings and rivals are plain server calls.
+ * guild has too few members. A reply with faction_war_event stores all of them together; the reply
+ * to updateWars then broadcasts GUILD_WARS_UPDATED. Invites, rankings and rivals are plain server
+ * calls.
  */
 using System.Collections.Generic;
 using DorvaDex;
@@ -46,7 +47,6 @@ public class GuildManager : GameManager
 			guildWarData = warsEventData != null ? Read<ServiceGuildWarData>(json.GetField("faction_war")) : null;
 			guildWarsData = json.ToJSONList<ServiceGuildWarData>("faction_war_history");
 			guildWarRecruitMessage = json.ToJSONString("faction_war_recruit_message");
-			Messenger.Broadcast("GUILD_WARS_UPDATED");
 		}
 	}
 
@@ -65,11 +65,12 @@ public class GuildManager : GameManager
 	}
 
 	/// <summary>
-	/// Asks the server for the guild war; its reply stores it and broadcasts GUILD_WARS_UPDATED.
+	/// Asks the server for the guild war; once every manager has its reply (the events too),
+	/// GUILD_WARS_UPDATED is broadcast.
 	/// </summary>
 	public void updateWars()
 	{
-		StartCoroutine(_service.GetFactionWars(delegate { }));
+		StartCoroutine(_service.GetFactionWars(response => Messenger.Broadcast("GUILD_WARS_UPDATED")));
 	}
 
 	/// <summary>

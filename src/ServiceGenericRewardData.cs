@@ -1,6 +1,6 @@
 /*
- * One reward shown in a reward list: a number of cards of a rarity range, a given card, or the
- * "and more" entry that ends a capped list.
+ * One reward shown in a reward list: a number of cards of a rarity range, or the "and more" entry
+ * that ends a capped list.
  */
 using System.Collections.Generic;
 using DorvaDex.Data;
@@ -9,23 +9,14 @@ public class ServiceGenericRewardData : DataObject
 {
 	public int MinRarity { get; private set; }
 	public int MaxRarity { get; private set; }
-	public int CardID { get; private set; }
 	public int Quantity { get; private set; }
 	public bool AndMore { get; set; }
 
 	/// <summary>
-	/// A tier's rewards: one per rarity range with its count, then one per given card.
+	/// A tier's rewards: one per rarity range, with its count of cards.
 	/// </summary>
 	public static List<ServiceGenericRewardData> GetRewards(ServiceStepBoxTierData tier)
 	{
-		List<ServiceGenericRewardData> rewards = tier.RarityRangeDrops.ConvertAll(range => new ServiceGenericRewardData { MinRarity = range.Min, MaxRarity = range.Max, Quantity = range.Quantity });
-		foreach (DataObject card in tier.GachaData.Cards)
-		{
-			if (card is ServiceCardData)
-			{
-				rewards.Add(new ServiceGenericRewardData { CardID = ((ServiceCardData)card).CardID, Quantity = 1 });
-			}
-		}
-		return rewards;
+		return tier.RarityRangeDrops.ConvertAll(range => new ServiceGenericRewardData { MinRarity = range.Min, MaxRarity = range.Max, Quantity = range.Quantity });
 	}
 }

@@ -235,7 +235,7 @@ namespace Host
 		{
 			DailyBonusPopup bonus = AddPopup<DailyBonusPopup>(popup);
 			Link(bonus, "rewardsGrid", "titleLabel", "descLabel", "nextRewardTimerLabel");
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < 5; i++)
 			{
 				Link(Child<DailyBonusElement>(Field<PagedGrid>(bonus, "rewardsGrid").gameObject, "Day" + (i + 1)), "sprite", "shadow", "quantityLabel");
 			}
