@@ -278,7 +278,8 @@ namespace Host
 
 		/// <summary>
 		/// Links each named serialized field to a new child of that name: the bare child for a GameObject or Transform field, else
-		/// the child with a component of the field's type; a gauge gets its fill, a slide grid its content and a reward cell.
+		/// the child with a component of the field's type; a gauge gets its fill, a slide grid its content and its cell (a tier
+		/// cell for the tier grid, else a reward cell).
 		/// </summary>
 		static void Link(Component target, params string[] fields)
 		{
