@@ -17,6 +17,10 @@ public class ScreenManager : BasicManager
 	public string toastPrefab;
 	public PopupLoaderHook tooltipPopup;
 	public readonly OnScreenKeyboard keyboard = new OnScreenKeyboard();
+	/// <summary>
+	/// The event info popup, which screens open to tell about an event.
+	/// </summary>
+	public PopupLoaderHook EventInfoPopup;
 
 	private ToastNotif _toast;
 	private TooltipPopup _tooltip;
