@@ -1,5 +1,6 @@
 // The host program: starts the game as the Unity player would (the first scene, then frames) and
-// prints the start-up progress. Exits 0 once the managers are ready, 1 if they never become ready.
+// prints the start-up progress, the credentials and each scene it loads. Exits 0 once the managers
+// are ready, 1 if they never become ready (a lost connection ends the start).
 using System;
 using System.IO;
 using UnityEngine;
@@ -30,12 +31,23 @@ namespace Host
 				Console.WriteLine("MANAGERS_BECAME_READY");
 				ready = true;
 			});
+			Messenger.AddListener("CREDENTIALS_UPDATED", () => Console.WriteLine("CREDENTIALS_UPDATED user " + Managers.Authentication.UserID));
 
 			Scenes.Register();
 			SceneManager.LoadScene(Scenes.First);
-			if (!Engine.RunUntil(() => ready, FrameLimit))
+			string scene = Scenes.First;
+			bool running = Engine.RunUntil(() =>
 			{
-				Console.WriteLine("The managers did not become ready within " + FrameLimit + " frames.");
+				if (SceneManager.GetActiveScene().name != scene)
+				{
+					scene = SceneManager.GetActiveScene().name;
+					Console.WriteLine("SCENE " + scene);
+				}
+				return ready || scene == "LostConnection";
+			}, FrameLimit);
+			if (!running || !ready)
+			{
+				Console.WriteLine("The managers did not become ready (scene " + scene + ", " + Time.frameCount + " frames).");
 				return 1;
 			}
 			return 0;
