@@ -6,16 +6,6 @@ public class CombatManager : GameManager
 {
 	public TCombatType CombatType { get; set; }
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	/// <summary>
 	/// Starts a battle of the current combat type against the target (0 when the type names it).
 	/// </summary>

@@ -16,16 +16,6 @@ public class DailyBonusManager : GameManager
 	int _claimed;
 	long _lastClaimTime;
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public override void OnAPIResponse(JSONObject json)
 	{
 		JSONObject bonus;

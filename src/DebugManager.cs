@@ -4,16 +4,6 @@
  */
 public class DebugManager : GameManager
 {
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public void AddShards(int amount, APICallback callback)
 	{
 		StartCoroutine(_service.DebugAddShards(amount, callback));

@@ -17,16 +17,6 @@ public class DeckManager : GameManager
 
 	public int CurrentDeckID { get; private set; }
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public override void OnAPIResponse(JSONObject json)
 	{
 		if (json.HasField("current_deck"))

@@ -9,16 +9,6 @@ public class EventManager : GameManager
 {
 	List<ServiceEventData> _events = new List<ServiceEventData>();
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public override void OnAPIResponse(JSONObject json)
 	{
 		if (json.HasField("events"))

@@ -5,7 +5,7 @@
  */
 using DorvaDex;
 
-public abstract class GameManager : AbstractManager
+public abstract class GameManager : BasicManager
 {
 	protected TyrantMobileService _service;
 

@@ -24,16 +24,6 @@ public class GuildManager : GameManager
 	public ServiceGuildWarsEventData warsEventData { get; private set; }
 	public string guildWarRecruitMessage { get; private set; }
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public override void OnAPIResponse(JSONObject json)
 	{
 		if (json.HasField("faction"))

@@ -11,16 +11,6 @@ public class InitializationManager : GameManager
 		get { return PlayerPrefs.GetString("lastversion", string.Empty); }
 	}
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public void CheckVersion(string version)
 	{
 		if (!string.IsNullOrEmpty(version) && version != Version)

@@ -9,16 +9,6 @@ public class MissionManager : GameManager
 {
 	private List<ServiceCampaignData> _campaigns = new List<ServiceCampaignData>();
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public override void OnAPIResponse(JSONObject json)
 	{
 		if (json.HasField("current_campaigns"))

@@ -13,16 +13,6 @@ public class StoreManager : GameManager
 	List<ServicePromoCardData> _promoCards = new List<ServicePromoCardData>();
 	Dictionary<int, ServiceStoreItemData> _promoItems = new Dictionary<int, ServiceStoreItemData>();
 
-	public override void Startup()
-	{
-		_status = TManagerStatus.Started;
-	}
-
-	public override void Shutdown()
-	{
-		_status = TManagerStatus.Shutdown;
-	}
-
 	public override void OnAPIResponse(JSONObject json)
 	{
 		if (json.HasField("promo_items"))
