@@ -300,7 +300,7 @@ namespace Host
 		{
 			foreach (string name in fields)
 			{
-				FieldInfo field = target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				FieldInfo field = FieldOf(target, name);
 				GameObject child = Child(target.gameObject, name);
 				object part = field.FieldType == typeof(GameObject) ? child : field.FieldType == typeof(Transform) ? child.transform : (object)child.AddComponent(field.FieldType);
 				if (part is GaugeBar gauge)
@@ -316,9 +316,10 @@ namespace Host
 			}
 		}
 
-		static T Field<T>(object target, string field)
+		/// <summary>Reads a serialized field, private ones too.</summary>
+		public static T Field<T>(object target, string field)
 		{
-			return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+			return (T)FieldOf(target, field).GetValue(target);
 		}
 
 		/// <summary>A popup with the game's button sounds.</summary>
@@ -351,7 +352,12 @@ namespace Host
 		/// <summary>Sets a serialized field, private ones too, to an object, as the editor does.</summary>
 		public static void SetField(Object target, string field, object value)
 		{
-			target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+			FieldOf(target, field).SetValue(target, value);
+		}
+
+		static FieldInfo FieldOf(object target, string field)
+		{
+			return target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 		}
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using DorvaDex;
 using DorvaDex.Data;
 using Host;
@@ -82,26 +81,21 @@ public class GuildAndBonusTests
 		return Find<GuildWarPopup>();
 	}
 
-	static T Field<T>(object target, string name)
-	{
-		return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target);
-	}
-
 	static string Text(object target, string label)
 	{
-		return Field<tk2dTextMesh>(target, label).text;
+		return Scenes.Field<tk2dTextMesh>(target, label).text;
 	}
 
 	static bool Shown(object target, string part)
 	{
-		object value = Field<object>(target, part);
+		object value = Scenes.Field<object>(target, part);
 		return (value as GameObject ?? ((Component)value).gameObject).activeSelf;
 	}
 
 	/// <summary>Whether the sprite shows the named picture (the stand-in numbers the names it is asked for).</summary>
 	static bool Shows(object target, string sprite, string name)
 	{
-		tk2dBaseSprite shown = Field<tk2dBaseSprite>(target, sprite);
+		tk2dBaseSprite shown = Scenes.Field<tk2dBaseSprite>(target, sprite);
 		return shown.spriteId != shown.GetSpriteIdByName("?") && shown.spriteId == shown.GetSpriteIdByName(name);
 	}
 
@@ -130,9 +124,9 @@ public class GuildAndBonusTests
 			Assert.Equal((false, false, false), (Shown(war, "BattleButton"), Shown(war, "AwayGuildName"), Shown(war, "HomeGuildPoints")));
 			Assert.Equal(("Home Guild", "Rank 3"), (Text(war, "HomeGuildName"), Text(war, "HomeGuildRank")));
 			Assert.StartsWith("Starts in\n", Text(war, "TimeLabel"));
-			Assert.Equal(0.5f, Field<GaugeBar>(war, "HomeGuildProgress").Value);
+			Assert.Equal(0.5f, Scenes.Field<GaugeBar>(war, "HomeGuildProgress").Value);
 			Assert.Equal(300f, war.GetComponents<LocalTimer>().Single(t => t.NotifyMethod == "OnUpdateWars").Interval);
-			Field<tk2dTextMesh>(war, "TimeLabel").text = "";
+			Scenes.Field<tk2dTextMesh>(war, "TimeLabel").text = "";
 			Engine.RunSeconds(1.1f);
 			Assert.StartsWith("Starts in\n", Text(war, "TimeLabel"));
 
@@ -140,7 +134,7 @@ public class GuildAndBonusTests
 			Assert.Equal(("Away Guild", "Rank 5", "300", "100", "2"), (Text(war, "AwayGuildName"), Text(war, "AwayGuildRank"), Text(war, "AwayGuildPoints"), Text(war, "HomeGuildPoints"), Text(war, "EnergyLabel")));
 			Assert.True(Shown(war, "BattleButton") && Shown(war, "AwayGuildName") && !Shown(war, "WaitingMessage"));
 			Assert.StartsWith("Ends in\n", Text(war, "TimeLabel"));
-			Assert.Equal(600.0 / 1400.0, Field<GaugeBar>(war, "HomeGuildProgress").Value, 4);
+			Assert.Equal(600.0 / 1400.0, Scenes.Field<GaugeBar>(war, "HomeGuildProgress").Value, 4);
 			Assert.True(Shown(war, "Shadow"));
 			Assert.Equal("The war has begun!", Text(war, "MessengerLabel"));
 			Assert.Equal("war_begin", LastSound);
@@ -160,7 +154,7 @@ public class GuildAndBonusTests
 
 			UpdateWars(server, WarFields(T - 600, 2, T + 432000, false));
 			Assert.Equal("No guild war now.", Text(war, "WaitingMessage"));
-			Assert.True(Field<AssetPrefab>(war, "MessengerAsset").IsAssetLoaded("guild_war_victory"));
+			Assert.True(Scenes.Field<AssetPrefab>(war, "MessengerAsset").IsAssetLoaded("guild_war_victory"));
 			Assert.Equal("war_victory", LastSound);
 		}
 	}
@@ -211,7 +205,7 @@ public class GuildAndBonusTests
 		using (TestServer server = Start(WarFields(T - 600, 2, T - 60), "{" + WarFields(T - 600, 2, T - 60) + "}"))
 		{
 			MapWarButton button = UnityEngine.Object.Instantiate(Resources.Load<GameObject>(Scenes.MapWarButtonPath)).GetComponent<MapWarButton>();
-			AssetPrefab marker = Field<AssetPrefab>(button, "prefab");
+			AssetPrefab marker = Scenes.Field<AssetPrefab>(button, "prefab");
 			Assert.True(Engine.RunUntil(() => marker.IsAssetLoaded("node_inactive"), 2000));
 			Assert.Equal(new Vector3(120f, -40f, 0f), button.transform.position);
 			button.OnTapped();
@@ -268,12 +262,12 @@ public class GuildAndBonusTests
 			StepBoxPopup popup = (StepBoxPopup)Managers.Popup.LoadPopup(Scenes.StepBoxPopupPath);
 			popup.OpenPopup(new GameObject("store").AddComponent<StoreController>(), Managers.Store.GetPromoItem(30));
 			Assert.Equal(("Step Box", "2h 0m left", "Tier 2 of 3", "40"), (Text(popup, "Title"), Text(popup, "TimeLeftLabel"), Text(popup, "TierProgressLabel"), Text(popup, "HCInventory")));
-			Assert.Equal((1f, 2f, 3f), (Field<GaugeBar>(popup, "TierProgress").Value, Field<GaugeBar>(popup, "NextTierProgress").Value, Field<GaugeBar>(popup, "TierProgress").Capacity));
+			Assert.Equal((1f, 2f, 3f), (Scenes.Field<GaugeBar>(popup, "TierProgress").Value, Scenes.Field<GaugeBar>(popup, "NextTierProgress").Value, Scenes.Field<GaugeBar>(popup, "TierProgress").Capacity));
 			Assert.True(Shows(popup, "TierBackground", "stepbox_bg"));
-			Transform cardSlot = Field<Transform>(popup, "CardSlot");
+			Transform cardSlot = Scenes.Field<Transform>(popup, "CardSlot");
 			Assert.Equal(7, cardSlot.GetComponentInChildren<UICard>().Data.CardID);
-			Assert.Equal("Tier 2 prize", Text(Field<StepBoxTierElement>(popup, "CurrentTier"), "MessageLabel"));
-			Assert.True(Engine.RunUntil(() => Field<AssetPrefab>(popup, "Box").IsAssetLoaded("stepbox_chest"), 2000));
+			Assert.Equal("Tier 2 prize", Text(Scenes.Field<StepBoxTierElement>(popup, "CurrentTier"), "MessageLabel"));
+			Assert.True(Engine.RunUntil(() => Scenes.Field<AssetPrefab>(popup, "Box").IsAssetLoaded("stepbox_chest"), 2000));
 
 			popup.OnBuyTapped();
 			Assert.Equal("ui_on", LastSound);
@@ -299,7 +293,7 @@ public class GuildAndBonusTests
 		{
 			StepBoxTiersPopup popup = (StepBoxTiersPopup)Managers.Popup.LoadPopup(Scenes.StepBoxTiersPopupPath);
 			popup.OpenPopup(Managers.Store.GetPromoItem(30));
-			SuperSlideGrid grid = Field<SuperSlideGrid>(popup, "TierGrid");
+			SuperSlideGrid grid = Scenes.Field<SuperSlideGrid>(popup, "TierGrid");
 			StepBoxTierElement[] tiers = grid.getElements().Cast<StepBoxTierElement>().ToArray();
 			Assert.Equal(new[] { 1, 2, 3 }, tiers.Select(t => t.tierData.ID));
 			Assert.Equal(new[] { false, true, false }, tiers.Select(t => Shows(t, "Background", "tier_selected")));
@@ -310,8 +304,8 @@ public class GuildAndBonusTests
 
 			tiers[0].OnTapped();
 			StepBoxTierElement details = UnityEngine.Object.FindObjectsOfType<StepBoxTierElement>().Single(t => t.GetComponent<Popup>() != null);
-			Assert.Equal(("Tier 1", "Tier 1 prize", "10"), (Text(details, "TierLabel"), Text(details, "MessageLabel"), Field<CenterIconLabel>(details, "Cost").label.text));
-			Assert.Equal(3, Field<SuperSlideGrid>(details, "Rewards").getElements().Count());
+			Assert.Equal(("Tier 1", "Tier 1 prize", "10"), (Text(details, "TierLabel"), Text(details, "MessageLabel"), Scenes.Field<CenterIconLabel>(details, "Cost").label.text));
+			Assert.Equal(3, Scenes.Field<SuperSlideGrid>(details, "Rewards").getElements().Count());
 
 			popup.OnTapInfo();
 			DropRatePopup rates = Find<DropRatePopup>();
@@ -346,12 +340,12 @@ public class GuildAndBonusTests
 			Engine.Step();
 			Assert.Matches(@"^1[12]h \d+m$", Text(popup, "nextRewardTimerLabel"));
 
-			DailyBonusElement[] days = Field<PagedGrid>(popup, "rewardsGrid").GetComponentsInChildren<DailyBonusElement>();
+			DailyBonusElement[] days = Scenes.Field<PagedGrid>(popup, "rewardsGrid").GetComponentsInChildren<DailyBonusElement>();
 			string[] icons = { "icon_shard", "icon_gold", "icon_card", "icon_store", "icon_fragment" };
 			Assert.All(days.Zip(icons), day => Assert.True(Shows(day.First, "sprite", day.Second)));
 			Assert.Equal(new[] { "50", "1000", "", "30", "3" }, days.Select(d => Text(d, "quantityLabel")));
 			Assert.Equal(new[] { true, true, false, false, false }, days.Select(d => Shown(d, "shadow")));
-			Assert.Equal(new[] { 1f, 1f, 1f, 1f, 0.5f }, days.Select(d => Field<tk2dBaseSprite>(d, "sprite").scale.x));
+			Assert.Equal(new[] { 1f, 1f, 1f, 1f, 0.5f }, days.Select(d => Scenes.Field<tk2dBaseSprite>(d, "sprite").scale.x));
 
 			List<string> shown = new List<string>();
 			Callback<int> onItem = id => shown.Add("item " + id);

@@ -52,11 +52,6 @@ public class ScreensTests
 		return popup;
 	}
 
-	static T Field<T>(object target, string name)
-	{
-		return (T)target.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(target);
-	}
-
 	static string LastSound { get { return Engine.PlayedClips.Last().name; } }
 
 	static ToastNotif Toast { get { return Object.FindObjectOfType<ToastNotif>(); } }
@@ -73,7 +68,7 @@ public class ScreensTests
 		using (Start())
 		{
 			SettingsPopup settings = Load<SettingsPopup>(Host.Scenes.SettingsPopupPath);
-			tk2dBaseSprite indicator = Field<tk2dBaseSprite>(settings, "cardDisplayButton");
+			tk2dBaseSprite indicator = Host.Scenes.Field<tk2dBaseSprite>(settings, "cardDisplayButton");
 			Assert.True(Shows(indicator, "indicator_grey"));
 
 			settings.ToggleCardDisplay();
@@ -176,19 +171,19 @@ public class ScreensTests
 			popup.OpenPopup(45, new[] { 0, 1, 2, 3 });
 
 			Assert.True(popup.gameObject.activeSelf);
-			Assert.Equal(new[] { "1", "2", "1", "0", "0" }, Field<tk2dTextMesh[]>(popup, "RarityScrapCounts").Select(t => t.text));
-			Assert.False(Field<GameObject>(popup, "MythicIndicator").activeSelf);
-			Assert.Equal("2", Field<tk2dTextMesh>(popup, "RuneScrapCount").text);
-			Assert.True(Shows(Field<tk2dSprite>(popup, "RuneScrapIcon"), "rune_empty_greyLG"));
-			Assert.Equal("45", Field<tk2dTextMesh>(popup, "ScrapAmount").text);
-			Assert.Equal("Salvage these cards for good?", Field<tk2dTextMesh>(popup, "ScrapMessage").text);
+			Assert.Equal(new[] { "1", "2", "1", "0", "0" }, Host.Scenes.Field<tk2dTextMesh[]>(popup, "RarityScrapCounts").Select(t => t.text));
+			Assert.False(Host.Scenes.Field<GameObject>(popup, "MythicIndicator").activeSelf);
+			Assert.Equal("2", Host.Scenes.Field<tk2dTextMesh>(popup, "RuneScrapCount").text);
+			Assert.True(Shows(Host.Scenes.Field<tk2dSprite>(popup, "RuneScrapIcon"), "rune_empty_greyLG"));
+			Assert.Equal("45", Host.Scenes.Field<tk2dTextMesh>(popup, "ScrapAmount").text);
+			Assert.Equal("Salvage these cards for good?", Host.Scenes.Field<tk2dTextMesh>(popup, "ScrapMessage").text);
 
 			popup.OnConfirmTapped();
 			Assert.Equal(1, confirmed);
 			Assert.False(popup.gameObject.activeSelf);
 
 			popup.OpenPopup(0, new[] { 2 });
-			Assert.False(Field<tk2dTextMesh>(popup, "RuneScrapCount").gameObject.activeSelf);
+			Assert.False(Host.Scenes.Field<tk2dTextMesh>(popup, "RuneScrapCount").gameObject.activeSelf);
 		}
 	}
 
@@ -252,7 +247,7 @@ public class ScreensTests
 			using (Start(Login.Replace("{\"mythic\":1,\"runes\":1,\"upgrade\":0}", locks[i])))
 			{
 				CardImprovementPopup popup = Load<CardImprovementPopup>(Host.Scenes.CardImprovementPopupPath);
-				TabButtonCollection tabs = Field<TabButtonCollection>(popup, "tabCollection");
+				TabButtonCollection tabs = Host.Scenes.Field<TabButtonCollection>(popup, "tabCollection");
 				Assert.Equal(shown[i] == null, tabs.gameObject.activeSelf);
 				if (shown[i] != null)
 				{
@@ -277,8 +272,8 @@ public class ScreensTests
 		{
 			AutoBattlePopup popup = Load<AutoBattlePopup>(Host.Scenes.AutoBattlePopupPath);
 			popup.LoadBattleContraint(5);
-			Transform handle = Field<Transform>(popup, "val");
-			tk2dTextMesh counter = Field<CenterIconLabel>(popup, "itemCounter").label;
+			Transform handle = Host.Scenes.Field<Transform>(popup, "val");
+			tk2dTextMesh counter = Host.Scenes.Field<CenterIconLabel>(popup, "itemCounter").label;
 			Assert.Equal("5", counter.text);
 			Assert.Equal(100f, handle.position.x);
 
@@ -313,7 +308,7 @@ public class ScreensTests
 			Messenger.RemoveListener("START_LOADING", onLoading);
 			Assert.Equal(2, count);
 			Assert.Equal(1, loading);
-			Assert.True(Field<GameObject>(popup, "shadow").activeSelf);
+			Assert.True(Host.Scenes.Field<GameObject>(popup, "shadow").activeSelf);
 			Assert.True(popup.gameObject.activeSelf);
 
 			Messenger.Broadcast("COMBAT_RESPONSE");
@@ -327,7 +322,7 @@ public class ScreensTests
 		using (TestServer server = Start())
 		{
 			AutoBattlePopup popup = Load<AutoBattlePopup>(Host.Scenes.AutoBattlePopupPath);
-			tk2dTextMesh maxLabel = Field<tk2dTextMesh>(popup, "maxLabel");
+			tk2dTextMesh maxLabel = Host.Scenes.Field<tk2dTextMesh>(popup, "maxLabel");
 			server.Reply("getMissionData", "{\"current_campaigns\":[{\"campaign_id\":4,\"max_auto_battles\":2}]}");
 			popup.LoadMissionBattle(Managers.Mission.getCampaignByID(4));
 			Assert.Equal("3", maxLabel.text);
@@ -354,24 +349,24 @@ public class ScreensTests
 			ServiceCardData card = Managers.Deck.getCardByIndex(0);
 			popup.LoadPopup(card, r => result = r);
 			popup.LoadPopup(card, r => result = r);
-			Assert.Single(Field<Transform>(popup, "CurrentCardSlot").GetComponentsInChildren<UICard>());
-			Assert.Equal(1, Field<UICard>(popup, "currentCard").Data.Level);
-			Assert.Equal(3, Field<UICard>(popup, "maxCard").Data.Level);
+			Assert.Single(Host.Scenes.Field<Transform>(popup, "CurrentCardSlot").GetComponentsInChildren<UICard>());
+			Assert.Equal(1, Host.Scenes.Field<UICard>(popup, "currentCard").Data.Level);
+			Assert.Equal(3, Host.Scenes.Field<UICard>(popup, "maxCard").Data.Level);
 			Assert.Equal(1, card.Level);
-			Assert.Equal(2, Field<PagedGrid>(popup, "RequiredItemsGrid").GetComponentsInChildren<GridElement>().Length);
-			Assert.True(Shows(Field<tk2dSprite>(popup, "buttonSprite"), "generic_button_gold"));
+			Assert.Equal(2, Host.Scenes.Field<PagedGrid>(popup, "RequiredItemsGrid").GetComponentsInChildren<GridElement>().Length);
+			Assert.True(Shows(Host.Scenes.Field<tk2dSprite>(popup, "buttonSprite"), "generic_button_gold"));
 
 			UICard shown = null;
 			Callback<UICard> onShown = c => shown = c;
 			Messenger<UICard>.AddListener("BASIC_CARD_DETAIL_SELECTED", onShown);
 			popup.ShowMaxLevelCard();
 			Messenger<UICard>.RemoveListener("BASIC_CARD_DETAIL_SELECTED", onShown);
-			Assert.Same(Field<UICard>(popup, "maxCard"), shown);
+			Assert.Same(Host.Scenes.Field<UICard>(popup, "maxCard"), shown);
 
 			popup.OnUpgradeTapped();
 			Assert.False(result.Value);
 			Assert.False(popup.gameObject.activeSelf);
-			Assert.Null(Field<ServiceUserItemData>(popup, "fragment"));
+			Assert.Null(Host.Scenes.Field<ServiceUserItemData>(popup, "fragment"));
 		}
 	}
 
@@ -391,12 +386,12 @@ public class ScreensTests
 			ConfirmMaxUpgradePopup popup = Load<ConfirmMaxUpgradePopup>(Host.Scenes.ConfirmMaxUpgradePopupPath);
 			bool called = false;
 			popup.LoadPopup(Managers.Deck.getCardByIndex(3), r => called = true);
-			Assert.True(Shows(Field<tk2dSprite>(popup, "buttonSprite"), "generic_button_red"));
+			Assert.True(Shows(Host.Scenes.Field<tk2dSprite>(popup, "buttonSprite"), "generic_button_red"));
 			popup.OnUpgradeTapped();
 			Assert.Equal("You need more Fragment of Ten.", Toast.Desc.text);
 
 			popup.LoadPopup(Managers.Deck.getCardByIndex(2), r => called = true);
-			Assert.Single(Field<PagedGrid>(popup, "RequiredItemsGrid").GetComponentsInChildren<GridElement>());
+			Assert.Single(Host.Scenes.Field<PagedGrid>(popup, "RequiredItemsGrid").GetComponentsInChildren<GridElement>());
 			popup.OnUpgradeTapped();
 			Assert.Equal("You need more salvage points.", Toast.Desc.text);
 			Toast.Desc.text = string.Empty;
