@@ -61,8 +61,8 @@ namespace UnityStandIn
 					if (r is IEnumerator e) b.StartCoroutine(e);
 				}
 			}
-			foreach (MonoBehaviour b in Behaviours()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Invoke(b, "FixedUpdate");
-			foreach (MonoBehaviour b in Behaviours()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Invoke(b, "Update");
+			SendToStarted("FixedUpdate");
+			SendToStarted("Update");
 			foreach (Coroutine c in _coroutines.ToArray())
 			{
 				if (c._done) continue;
@@ -70,7 +70,7 @@ namespace UnityStandIn
 				if (c.Ready()) Advance(c);
 			}
 			_coroutines.RemoveAll(c => c._done);
-			foreach (MonoBehaviour b in Behaviours()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Invoke(b, "LateUpdate");
+			SendToStarted("LateUpdate");
 			foreach (KeyValuePair<float, UnityEngine.Object> d in _pendingDestroys.ToArray())
 			{
 				if (d.Key <= Time.time)
@@ -109,6 +109,12 @@ namespace UnityStandIn
 		static MonoBehaviour[] Behaviours()
 		{
 			return _objects.Where(g => !g._isAsset && !g._destroyed).SelectMany(g => g._components).OfType<MonoBehaviour>().ToArray();
+		}
+
+		/// <summary>Calls a frame message on every started, active and enabled behaviour.</summary>
+		static void SendToStarted(string message)
+		{
+			foreach (MonoBehaviour b in Behaviours()) if (b._started && b.isActiveAndEnabled && !b._destroyed) Invoke(b, message);
 		}
 
 		internal static void Register(GameObject go) { _objects.Add(go); }
