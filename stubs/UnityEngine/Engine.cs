@@ -195,7 +195,7 @@ namespace UnityStandIn
 				else if (c is MonoBehaviour mb)
 				{
 					if (mb.enabled && mb._awoken) Invoke(mb, "OnDisable");
-					StopCoroutines(mb, null);
+					StopCoroutines(mb);
 				}
 			}
 			foreach (Transform child in go.transform)
@@ -241,7 +241,7 @@ namespace UnityStandIn
 			if (c is MonoBehaviour mb && !c.gameObject._isAsset)
 			{
 				if (active && mb.enabled && mb._awoken) Invoke(mb, "OnDisable");
-				StopCoroutines(mb, null);
+				StopCoroutines(mb);
 				if (mb._awoken) Invoke(mb, "OnDestroy");
 			}
 			c._destroyed = true;
@@ -258,9 +258,9 @@ namespace UnityStandIn
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
-			foreach (Coroutine c in _coroutines) if (c._owner == (object)owner && (routine == null || c._routine == routine)) c.Stop();
+			foreach (Coroutine c in _coroutines) if (c._owner == (object)owner) c.Stop();
 		}
 
 		static void Advance(Coroutine c)
@@ -282,16 +282,6 @@ namespace UnityStandIn
 			if (y is WaitForSeconds w) c._resumeTime = Time.time + w._seconds;
 			else if (y is Coroutine || y is CustomYieldInstruction || y is AsyncOperation) c._wait = y;
 			else if (y is IEnumerator nested) c._wait = StartCoroutine(c._owner, nested);
-		}
-
-		internal static IEnumerator InvokeLater(MonoBehaviour target, string method, float delay, float repeat)
-		{
-			yield return new WaitForSeconds(delay);
-			do
-			{
-				Invoke(target, method);
-				if (repeat >= 0f) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0f);
 		}
 		#endregion
 
@@ -334,8 +324,6 @@ namespace UnityStandIn
 			BuildingAsset = was;
 			clone._isAsset = was;
 			clone._activeSelf = original._activeSelf;
-			clone.tag = original.tag;
-			clone.layer = original.layer;
 			map[original] = clone;
 			map[original.transform] = clone.transform;
 			clone.transform.localPosition = original.transform.localPosition;

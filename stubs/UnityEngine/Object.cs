@@ -15,7 +15,6 @@ namespace UnityEngine
 		internal bool _destroyed;
 
 		public virtual string name { get { return _name; } set { _name = value; } }
-		public HideFlags hideFlags { get; set; }
 
 		public int GetInstanceID() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
@@ -73,7 +72,6 @@ namespace UnityEngine
 		internal Object CloneShallow() { return (Object)MemberwiseClone(); }
 	}
 
-	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 52, HideAndDontSave = 61 }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public sealed class GameObject : Object
@@ -82,7 +80,6 @@ namespace UnityEngine
 		internal bool _activeSelf = true;
 		internal bool _isAsset;
 		internal bool _dontDestroyOnLoad;
-		internal string _scene;
 		Transform _transform;
 
 		public GameObject() : this("New Game Object") { }
@@ -90,7 +87,6 @@ namespace UnityEngine
 		{
 			this.name = name;
 			_isAsset = Engine.BuildingAsset;
-			_scene = Engine.ActiveSceneName;
 			_transform = new Transform();
 			_transform.gameObject = this;
 			_components.Add(_transform);
@@ -105,10 +101,6 @@ namespace UnityEngine
 		{
 			get { return !_destroyed && _activeSelf && (_transform.parent == null || _transform.parent.gameObject.activeInHierarchy); }
 		}
-		public string tag { get; set; } = "Untagged";
-		public int layer { get; set; }
-		public bool CompareTag(string t) { return tag == t; }
-		public UnityEngine.SceneManagement.Scene scene { get { return new UnityEngine.SceneManagement.Scene(_dontDestroyOnLoad ? "DontDestroyOnLoad" : _scene); } }
 
 		public void SetActive(bool value)
 		{
@@ -131,10 +123,8 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public Component GetComponent(Type type) { return _components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c._destroyed); }
-		public Component GetComponent(string type) { return _components.FirstOrDefault(c => c.GetType().Name == type && !c._destroyed); }
 		public T GetComponent<T>() { return _components.Where(c => !c._destroyed).OfType<T>().FirstOrDefault(); }
 		public T[] GetComponents<T>() { return _components.Where(c => !c._destroyed).OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return _components.Where(c => type.IsInstanceOfType(c) && !c._destroyed).ToArray(); }
 		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -177,10 +167,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver!", this);
 			}
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (MonoBehaviour m in GetComponentsInChildren<MonoBehaviour>()) Engine.Invoke(m, methodName, value, true);
-		}
 
 		public static GameObject Find(string name) { return Engine.LiveObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 	}
@@ -193,7 +179,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return _gameObject; } internal set { _gameObject = value; } }
 		public Transform transform { get { return _gameObject != null ? _gameObject.transform : null; } }
 		public override string name { get { return _gameObject != null ? _gameObject.name : base.name; } set { if (_gameObject != null) _gameObject.name = value; else base.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
@@ -202,11 +187,9 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public bool CompareTag(string t) { return gameObject.CompareTag(t); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -230,18 +213,7 @@ namespace UnityEngine
 		internal bool _started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public Coroutine StartCoroutine(string methodName, object value = null)
-		{
-			return StartCoroutine((IEnumerator)Engine.Call(this, methodName, value));
-		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
-		public void Invoke(string methodName, float time) { StartCoroutine(Engine.InvokeLater(this, methodName, time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Engine.InvokeLater(this, methodName, time, repeatRate)); }
-		public void CancelInvoke() { StopAllCoroutines(); }
-		public bool useGUILayout { get; set; }
-		public static void print(object message) { Debug.Log(message); }
+		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	public class ScriptableObject : Object
@@ -272,10 +244,6 @@ namespace UnityEngine
 		public int childCount { get { return _children.Count; } }
 		public Transform GetChild(int index) { return _children[index]; }
 		public IEnumerator GetEnumerator() { return _children.ToList().GetEnumerator(); }
-		public int GetSiblingIndex() { return _parent == null ? 0 : _parent._children.IndexOf(this); }
-		public void SetAsLastSibling() { if (_parent != null) { _parent._children.Remove(this); _parent._children.Add(this); } }
-		public void SetAsFirstSibling() { if (_parent != null) { _parent._children.Remove(this); _parent._children.Insert(0, this); } }
-		public void DetachChildren() { foreach (Transform c in _children.ToArray()) c.SetParent(null); }
 
 		public Transform Find(string n)
 		{
@@ -286,12 +254,6 @@ namespace UnityEngine
 				if (t == null) return null;
 			}
 			return t;
-		}
-
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; t != null; t = t._parent) if (t == p) return true;
-			return false;
 		}
 
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -327,14 +289,7 @@ namespace UnityEngine
 			set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
 		public Vector3 lossyScale { get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); } }
-
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
@@ -344,11 +299,5 @@ namespace UnityEngine
 			Vector3 s = lossyScale;
 			return new Vector3(Div(local.x, s.x), Div(local.y, s.y), Div(local.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public void Translate(Vector3 d) { localPosition += d; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Vector3 target) { }
 	}
 }

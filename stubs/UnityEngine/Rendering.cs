@@ -22,7 +22,6 @@ namespace UnityEngine
 	public class Texture2D : Texture
 	{
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
 	}
 
 	public class Material : Object
@@ -52,23 +51,17 @@ namespace UnityEngine
 		public Color GetColor(string name) { Color c; return _colors.TryGetValue(name, out c) ? c : Color.white; }
 		public void SetFloat(string name, float f) { _floats[name] = f; }
 		public float GetFloat(string name) { float f; return _floats.TryGetValue(name, out f) ? f : 0f; }
-		public bool HasProperty(string name) { return true; }
 	}
 
 	public class Renderer : Component
 	{
 		Material[] _materials = new Material[] { new Material(Shader.Find("Standard")) };
 		public bool enabled { get; set; } = true;
-		public int sortingOrder { get; set; }
 		public Material material { get { return _materials.Length > 0 ? _materials[0] : null; } set { _materials = new Material[] { value }; } }
 		public Material sharedMaterial { get { return material; } set { material = value; } }
 		public Material[] materials { get { return _materials; } set { _materials = value; } }
 		public Material[] sharedMaterials { get { return _materials; } set { _materials = value; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-	}
-
-	public class MeshRenderer : Renderer
-	{
 	}
 
 	public class LineRenderer : Renderer
@@ -118,9 +111,6 @@ namespace UnityEngine
 		public bool GetBool(string name) { object v; return _parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetFloat(string name, float value) { _parameters[name] = value; }
 		public float GetFloat(string name) { object v; return _parameters.TryGetValue(name, out v) ? (float)v : 0f; }
-		public void SetInteger(string name, int value) { _parameters[name] = value; }
-		public void SetTrigger(string name) { _parameters[name] = true; }
-		public void Play(string stateName) { _parameters["state"] = stateName; }
 	}
 
 	public static class Gizmos

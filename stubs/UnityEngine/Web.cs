@@ -20,8 +20,6 @@ namespace UnityEngine
 
 		public void AddField(string fieldName, string value) { _fields.Add(new KeyValuePair<string, string>(fieldName, value ?? string.Empty)); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data { get { return new FormUrlEncodedContent(_fields).ReadAsByteArrayAsync().Result; } }
-		public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; } }
 	}
 
 	public class WWW : CustomYieldInstruction, IDisposable
@@ -92,7 +90,7 @@ namespace UnityEngine
 		public string text { get { return isDone && _bytes != null ? Encoding.UTF8.GetString(_bytes) : string.Empty; } }
 		public Texture2D texture
 		{
-			get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes); return t; }
+			get { return new Texture2D(2, 2); }
 		}
 		public AssetBundle assetBundle
 		{
@@ -104,8 +102,6 @@ namespace UnityEngine
 		}
 
 		public void Dispose() { }
-
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 
 		/// <summary>Gives the cached bytes of this version when Caching holds them, else downloads and caches them.</summary>
 		public static WWW LoadFromCacheOrDownload(string url, int version)
@@ -121,7 +117,6 @@ namespace UnityEngine
 		static string Folder { get { return Path.Combine(Application.persistentDataPath, "AssetBundleCache"); } }
 
 		public static int expirationDelay { get; set; } = 12960000;
-		public static bool ready { get { return true; } }
 
 		internal static string FileFor(string url, int version)
 		{
@@ -162,7 +157,6 @@ namespace UnityEngine
 			_assetNames = Encoding.UTF8.GetString(bytes).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToArray();
 		}
 
-		public string[] GetAllAssetNames() { return _assetNames.ToArray(); }
 		public bool Contains(string assetName) { return _assetNames.Contains(assetName); }
 
 		public Object LoadAsset(string assetName) { return LoadAsset(assetName, typeof(GameObject)); }
