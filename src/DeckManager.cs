@@ -17,8 +17,13 @@ public class DeckManager : GameManager
 
 	public int CurrentDeckID { get; private set; }
 
+	// Whether the reply now reaching the managers has user_decks; APIResponse hands on an empty
+	// list when it has none.
+	bool _replyHasDecks;
+
 	public override void OnAPIResponse(JSONObject json)
 	{
+		_replyHasDecks = json.HasField("user_decks");
 		if (json.HasField("current_deck"))
 		{
 			CurrentDeckID = json.ToJSONInt("current_deck");
@@ -27,6 +32,10 @@ public class DeckManager : GameManager
 
 	public void UpdateDecks(List<ServiceDeckData> decks)
 	{
+		if (!_replyHasDecks)
+		{
+			return;
+		}
 		_decks = decks;
 		Messenger.Broadcast("DECK_UPDATED");
 	}

@@ -1,7 +1,8 @@
 /*
  * The store: its packs, promoted cards, heroes and promoted items (the reply field promo_items), as
- * the server last sent them. New store data broadcasts STORE_ITEMS_UPDATED. A promoted item once
- * sent stays known by its id, in its latest form. Buying a promoted item is a server call.
+ * the server last sent them. New store data broadcasts STORE_ITEMS_UPDATED, once the reply's user
+ * data is in the player. A promoted item once sent stays known by its id, in its latest form.
+ * Buying a promoted item is a server call.
  */
 using System.Collections.Generic;
 using DorvaDex.Data;
@@ -12,16 +13,19 @@ public class StoreManager : GameManager
 	List<ServiceStorePackData> _storePacks = new List<ServiceStorePackData>();
 	List<ServicePromoCardData> _promoCards = new List<ServicePromoCardData>();
 	Dictionary<int, ServiceStoreItemData> _promoItems = new Dictionary<int, ServiceStoreItemData>();
+	// Set when the reply now reaching the managers has promo_items; updateData, which APIResponse
+	// calls once the reply's user data is in the player, broadcasts the change.
+	bool _promoItemsUpdated;
 
 	public override void OnAPIResponse(JSONObject json)
 	{
-		if (json.HasField("promo_items"))
+		_promoItemsUpdated = json.HasField("promo_items");
+		if (_promoItemsUpdated)
 		{
 			foreach (ServiceStoreItemData item in json.ToJSONList<ServiceStoreItemData>("promo_items"))
 			{
 				_promoItems[item.ItemID] = item;
 			}
-			Messenger.Broadcast("STORE_ITEMS_UPDATED");
 		}
 	}
 
@@ -32,13 +36,18 @@ public class StoreManager : GameManager
 
 	public void updateData(APIResponse response)
 	{
-		if (response.StorePacks.Count == 0 && response.PromoCards.Count == 0)
+		bool changed = _promoItemsUpdated;
+		_promoItemsUpdated = false;
+		if (response.StorePacks.Count > 0 || response.PromoCards.Count > 0)
 		{
-			return;
+			_storePacks = response.StorePacks;
+			_promoCards = response.PromoCards;
+			changed = true;
 		}
-		_storePacks = response.StorePacks;
-		_promoCards = response.PromoCards;
-		Messenger.Broadcast("STORE_ITEMS_UPDATED");
+		if (changed)
+		{
+			Messenger.Broadcast("STORE_ITEMS_UPDATED");
+		}
 	}
 
 	/// <summary>

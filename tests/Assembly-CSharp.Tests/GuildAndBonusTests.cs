@@ -258,7 +258,7 @@ public class GuildAndBonusTests
 	{
 		using (TestServer server = Start(StepBoxFields(2) + ",\"cards_xml\":\"<cards><card><id>7</id><rarity>2</rarity><max_level>3</max_level></card></cards>\""))
 		{
-			server.Reply("buyStorePromoItem", "{" + StepBoxFields(3) + "}");
+			server.Reply("buyStorePromoItem", "{\"user_data\":{\"war_bonds\":30}," + StepBoxFields(3) + "}");
 			StepBoxPopup popup = (StepBoxPopup)Managers.Popup.LoadPopup(Scenes.StepBoxPopupPath);
 			popup.OpenPopup(new GameObject("store").AddComponent<StoreController>(), Managers.Store.GetPromoItem(30));
 			Assert.Equal(("Step Box", "2h 0m left", "Tier 2 of 3", "40"), (Text(popup, "Title"), Text(popup, "TimeLeftLabel"), Text(popup, "TierProgressLabel"), Text(popup, "HCInventory")));
@@ -273,6 +273,7 @@ public class GuildAndBonusTests
 			Assert.Equal("ui_on", LastSound);
 			Assert.Equal(("30", "0"), (Calls(server, "buyStorePromoItem", 1)[0]["item_id"], Calls(server, "buyStorePromoItem", 1)[0]["use_gold"]));
 			Assert.True(Engine.RunUntil(() => Text(popup, "TierProgressLabel") == "Tier 3 of 3", 2000));
+			Assert.Equal("30", Text(popup, "HCInventory"));
 			Assert.Equal(1, cardSlot.childCount);
 
 			popup.OnCardTapped();

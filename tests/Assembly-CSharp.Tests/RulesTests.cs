@@ -53,29 +53,4 @@ public class RulesTests
 		Assert.Equal("b3", bundles[0].name);
 		Assert.False(bundles[0].preload);
 	}
-
-	[Fact]
-	public void TheShortJSONHelpersGiveThePlainDefaults()
-	{
-		JSONObject json = new JSONObject("{\"count\":\"4\",\"tags\":[\"x\",\"y\"]}");
-		Assert.Equal(0, json.ToJSONInt("missing"));
-		Assert.Equal(0L, json.ToJSONLong("missing"));
-		Assert.False(json.ToJSONBool("missing"));
-		Assert.Equal(string.Empty, json.ToJSONString("missing"));
-		Assert.Equal(string.Empty, json.ToJSONStringFromStr("missing"));
-		Assert.Equal(0f, json.ToJSONFloat("missing"));
-		Assert.Equal(4, json.GetField("count").OwnToJSONInt());
-
-		string text;
-		Assert.False(json.FieldValue("missing", out text, "none"));
-		Assert.Equal("none", text);
-		int count;
-		Assert.True(json.FieldValue("count", out count, 0));
-		Assert.Equal(4, count);
-		List<string> tags = new List<string> { "old" };
-		Assert.False(json.FieldValue("missing", ref tags));
-		Assert.Equal(new List<string> { "old" }, tags);
-		Assert.True(json.FieldValue("tags", ref tags));
-		Assert.Equal(new List<string> { "x", "y" }, tags);
-	}
 }

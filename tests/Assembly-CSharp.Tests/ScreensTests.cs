@@ -216,6 +216,17 @@ public class ScreensTests
 			Assert.True(Engine.RunUntil(() => slots[2].DeckID == 13, 2000));
 			Assert.True(Shows(slots[1].portrait, "cmd_8"));
 			Assert.False(slots[2].lockedIcon.activeSelf);
+
+			bool redrawn = false, refreshed = false;
+			Callback onUpdated = () => redrawn = true;
+			Messenger.AddListener("DECK_UPDATED", onUpdated);
+			server.Reply("getMissionData", "{\"current_campaigns\":[]}");
+			Managers.Mission.GetMissionData(response => refreshed = true);
+			Assert.True(Engine.RunUntil(() => refreshed, 2000));
+			Messenger.RemoveListener("DECK_UPDATED", onUpdated);
+			Assert.False(redrawn);
+			Assert.Equal(new[] { 12, 14, 13 }, Managers.Deck.Decks.Select(d => d.DeckID));
+			Assert.False(slots[2].lockedIcon.activeSelf);
 		}
 	}
 
