@@ -1,6 +1,7 @@
 /*
  * Shows the game's screens and its messages to the player: a screen is its scene; messages and
- * notices drop in on the toast at the top of the screen; tooltips open in the tooltip popup.
+ * notices drop in on the toast at the top of the screen; tooltips open in the tooltip popup, and
+ * what a reply or a purchase brought in the new-supplies popup.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +16,8 @@ public class ScreenManager : BasicManager
 	public Transform ScreenCamera;
 	[ResourcePath]
 	public string toastPrefab;
+	[ResourcePath]
+	public string newSuppliesPopup;
 	public PopupLoaderHook tooltipPopup;
 	public readonly OnScreenKeyboard keyboard = new OnScreenKeyboard();
 	/// <summary>
@@ -91,9 +94,17 @@ public class ScreenManager : BasicManager
 		Toast.Say(message, string.Empty);
 	}
 
+	/// <summary>
+	/// Opens the new-supplies popup on what a reply or a purchase brought; limit is not used.
+	/// </summary>
 	public void OpenNewSuppliesPopup(List<ServiceCardData> cards, List<ServiceUserItemData> items, string title, string prefab, int bundle, int limit = 0)
 	{
 		Debug.Log(string.Format("New supplies \"{0}\": {1} cards, {2} items", title, cards == null ? 0 : cards.Count, items == null ? 0 : items.Count));
+		Popup popup = Managers.Popup.LoadPopup(newSuppliesPopup);
+		if (popup)
+		{
+			popup.GetComponent<NewSuppliesPopup>().OpenPopup(cards, items, title, prefab, bundle);
+		}
 	}
 
 	/// <summary>

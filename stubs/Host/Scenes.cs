@@ -31,6 +31,7 @@ namespace Host
 		public const string CardMaxLevelPopupPath = "Popups/CardMaxLevelPopup";
 		public const string GachaPopupPath = "Popups/GachaPopup";
 		public const string DropRatePopupPath = "Popups/DropRatePopup";
+		public const string NewSuppliesPopupPath = "Popups/NewSuppliesPopup";
 		public const string StepBoxTierCellPath = "UI/StepBoxTierCell";
 		public const string RewardCellPath = "UI/RewardCell";
 		public const string MemberBoxPath = "UI/MemberBox";
@@ -97,6 +98,16 @@ namespace Host
 					Child<GridElement>(gacha.contentsGrid.gameObject, "Item" + i);
 				}
 			};
+			Engine.PrefabBuilders[NewSuppliesPopupPath] = popup =>
+			{
+				NewSuppliesPopup supplies = AddPopup<NewSuppliesPopup>(popup);
+				Link(supplies, "Title", "CardSlot", "ItemsGrid", "Supplies");
+				supplies.CardPrefab = Resources.Load<GameObject>(CardPath).GetComponent<UICard>();
+				for (int i = 0; i < 4; i++)
+				{
+					Child<GridElement>(supplies.ItemsGrid.gameObject, "Item" + i);
+				}
+			};
 			Engine.PrefabBuilders[DropRatePopupPath] = popup => Link(AddPopup<DropRatePopup>(popup), "titleLabel", "descLabel", "ratesLabel");
 			Engine.PrefabBuilders[MemberBoxPath] = box => Link(box.AddComponent<MemberBox>(), "badgeIcon", "onlineIcon", "nameLabel", "rankLabel", "levelLabel", "lastActivityLabel", "gpLabel", "inviteButton", "uninviteButton");
 			Engine.PrefabBuilders[MapWarButtonPath] = button => Link(button.AddComponent<MapWarButton>(), "prefab");
@@ -119,6 +130,7 @@ namespace Host
 			JsonUtility.FromJsonOverwrite("{\"offerwallPopupPath\":\"" + OfferwallPopupPath + "\"}", managers.AddComponent<IronSourceManager>());
 			ScreenManager screens = managers.AddComponent<ScreenManager>();
 			screens.toastPrefab = ToastPath;
+			screens.newSuppliesPopup = NewSuppliesPopupPath;
 			screens.tooltipPopup.PopupPath = TooltipPopupPath;
 			screens.EventInfoPopup.PopupPath = EventInfoPopupPath;
 			managers.AddComponent<T>();

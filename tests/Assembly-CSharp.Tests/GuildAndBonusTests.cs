@@ -284,6 +284,39 @@ public class GuildAndBonusTests
 			Assert.Equal(2, Find<GachaPopup>().contentsGrid.GetComponentsInChildren<GridElement>().Length);
 			popup.OnInfoTapped();
 			Assert.Equal("Each buy opens the next tier.", Text(Find<StepBoxTiersPopup>(), "TierMessageLabel"));
+
+			int supplies = UnityEngine.Object.FindObjectsOfType<NewSuppliesPopup>().Length;
+			server.Reply("buyStorePromoItem", J("{'result':false,'result_message':'Not enough gold'}"));
+			popup.OnBuyTapped();
+			Assert.True(Engine.RunUntil(() => Find<ToastNotif>()?.Desc.text == "Not enough gold", 2000));
+			Assert.Equal(supplies, UnityEngine.Object.FindObjectsOfType<NewSuppliesPopup>().Length);
+		}
+	}
+
+	[Fact]
+	public void NewSuppliesShowWhatAnImmediateReplyAndAStepBoxBuyBrought()
+	{
+		using (TestServer server = Start(StepBoxFields(2)))
+		{
+			server.Reply("getUserAccount", J("{'new_supplies':{'title':'Gift','prefab':'stepbox_chest','bundle':26,'immediate':1},'new_cards':[{'unit_id':7},{'unit_id':8}],'new_items':[{'item_id':50,'quantity':3}]}"));
+			Managers.Authentication.GetUserAccount();
+			Assert.True(Engine.RunUntil(() => Find<NewSuppliesPopup>() != null, 2000));
+			NewSuppliesPopup gift = Find<NewSuppliesPopup>();
+			Assert.True(gift.gameObject.activeSelf);
+			Assert.Equal("Gift", gift.Title.text);
+			Assert.Equal(new[] { 7, 8 }, gift.CardSlot.GetComponentsInChildren<UICard>().Select(c => c.Data.CardID));
+			Assert.Single(gift.ItemsGrid.GetComponentsInChildren<GridElement>());
+			Assert.True(Engine.RunUntil(() => gift.Supplies.IsAssetLoaded("stepbox_chest"), 2000));
+
+			server.Reply("buyStorePromoItem", J("{'new_supplies':{'title':'Step Box'},'new_cards':[{'unit_id':9}],") + StepBoxFields(3) + "}");
+			StepBoxPopup box = (StepBoxPopup)Managers.Popup.LoadPopup(Scenes.StepBoxPopupPath);
+			box.OpenPopup(new GameObject("store").AddComponent<StoreController>(), Managers.Store.GetPromoItem(30));
+			box.OnBuyTapped();
+			Assert.True(Engine.RunUntil(() => UnityEngine.Object.FindObjectsOfType<NewSuppliesPopup>().Length == 2, 2000));
+			NewSuppliesPopup bought = UnityEngine.Object.FindObjectsOfType<NewSuppliesPopup>().Last();
+			Assert.Equal("Step Box", bought.Title.text);
+			Assert.Equal(new[] { 9 }, bought.CardSlot.GetComponentsInChildren<UICard>().Select(c => c.Data.CardID));
+			Assert.Empty(bought.ItemsGrid.GetComponentsInChildren<GridElement>());
 		}
 	}
 
