@@ -36,18 +36,16 @@ public class StoreManager : GameManager
 
 	public void updateData(APIResponse response)
 	{
-		bool changed = _promoItemsUpdated;
-		_promoItemsUpdated = false;
 		if (response.StorePacks.Count > 0 || response.PromoCards.Count > 0)
 		{
 			_storePacks = response.StorePacks;
 			_promoCards = response.PromoCards;
-			changed = true;
 		}
-		if (changed)
+		else if (!_promoItemsUpdated)
 		{
-			Messenger.Broadcast("STORE_ITEMS_UPDATED");
+			return;
 		}
+		Messenger.Broadcast("STORE_ITEMS_UPDATED");
 	}
 
 	/// <summary>

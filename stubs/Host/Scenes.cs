@@ -93,20 +93,14 @@ namespace Host
 			{
 				GachaPopup gacha = AddPopup<GachaPopup>(popup);
 				gacha.contentsGrid = Child<PagedGrid>(popup, "Contents");
-				for (int i = 0; i < 3; i++)
-				{
-					Child<GridElement>(gacha.contentsGrid.gameObject, "Item" + i);
-				}
+				PlainCells(gacha.contentsGrid, 3);
 			};
 			Engine.PrefabBuilders[NewSuppliesPopupPath] = popup =>
 			{
 				NewSuppliesPopup supplies = AddPopup<NewSuppliesPopup>(popup);
 				Link(supplies, "Title", "CardSlot", "ItemsGrid", "Supplies");
 				supplies.CardPrefab = Resources.Load<GameObject>(CardPath).GetComponent<UICard>();
-				for (int i = 0; i < 4; i++)
-				{
-					Child<GridElement>(supplies.ItemsGrid.gameObject, "Item" + i);
-				}
+				PlainCells(supplies.ItemsGrid, 4);
 			};
 			Engine.PrefabBuilders[DropRatePopupPath] = popup => Link(AddPopup<DropRatePopup>(popup), "titleLabel", "descLabel", "ratesLabel");
 			Engine.PrefabBuilders[MemberBoxPath] = box => Link(box.AddComponent<MemberBox>(), "badgeIcon", "onlineIcon", "nameLabel", "rankLabel", "levelLabel", "lastActivityLabel", "gpLabel", "inviteButton", "uninviteButton");
@@ -250,8 +244,7 @@ namespace Host
 			ConfirmMaxUpgradePopup upgrade = AddPopup<ConfirmMaxUpgradePopup>(popup);
 			SetField(upgrade, "buttonSprite", Child<tk2dSprite>(popup, "UpgradeButton"));
 			PagedGrid grid = Child<PagedGrid>(popup, "RequiredItems");
-			Child<GridElement>(grid.gameObject, "Item1");
-			Child<GridElement>(grid.gameObject, "Item2");
+			PlainCells(grid, 2);
 			SetField(upgrade, "RequiredItemsGrid", grid);
 			SetField(upgrade, "CurrentCardSlot", Child(popup, "CurrentCard").transform);
 			SetField(upgrade, "MaxCardSlot", Child(popup, "MaxCard").transform);
@@ -332,6 +325,15 @@ namespace Host
 		public static T Field<T>(object target, string field)
 		{
 			return (T)FieldOf(target, field).GetValue(target);
+		}
+
+		/// <summary>Gives a paged grid that many plain cells.</summary>
+		static void PlainCells(PagedGrid grid, int count)
+		{
+			for (int i = 0; i < count; i++)
+			{
+				Child<GridElement>(grid.gameObject, "Item" + i);
+			}
 		}
 
 		/// <summary>A popup with the game's button sounds.</summary>
