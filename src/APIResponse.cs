@@ -55,9 +55,9 @@ public class APIResponse : GameServiceResponse
     public ServiceCombatData BattleData { get; set; }
     /// <summary>
     /// After the JSON constructor BattleData is never null, because an empty ServiceCombatData is
-    /// made when battle_data is missing, so this is true for any parsed reply.
+    /// made when battle_data is missing; only one read from battle_data holds its raw data.
     /// </summary>
-    public bool MatchFound { get { return BattleData != null; } }
+    public bool MatchFound { get { return BattleData != null && BattleData.RawData != null; } }
     public int LiveBattleStatus { get; set; }
     public bool IsBattleUpdated { get; set; }
 	public string LivePVPHostPassword{ get; set; }

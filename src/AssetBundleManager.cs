@@ -405,9 +405,10 @@ public class AssetBundleManager : AbstractManager
         
         for( int iPath = 0; iPath < paths.Length; ++iPath ) {
             string oldPath = paths[iPath];
-            string newPath = Path.Combine( Application.persistentDataPath, Path.GetFileName( paths[iPath] ) );
+            string newPath = Path.Combine( Application.persistentDataPath, paths[iPath].Substring( Application.streamingAssetsPath.Length + 1 ) );
 
-            File.Copy( oldPath, newPath );
+            Directory.CreateDirectory( Path.GetDirectoryName( newPath ) );
+            File.Copy( oldPath, newPath, true );
         }
     }
 

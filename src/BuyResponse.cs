@@ -18,6 +18,7 @@ public class BuyResponse : APIResponse
 		NewCommander = json.ToJSONInt("new_commander");
 		MaxEnergy = json.ToJSONInt("max_energy");
 		MaxStamina = json.ToJSONInt("max_stamina");
+		Items = json.ToJSONList<ServiceItemData>("items");
 	}
 
 	public override string ToString()

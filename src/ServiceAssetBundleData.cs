@@ -28,9 +28,10 @@ public class ServiceAssetBundleData : ServiceData
 			// 'bundle_{plat}.unity3d_v0.unity3d'
 			var splitted = name.Split('_');
 			// Drops the last four underscore-separated parts and rejoins the rest with '_' under
-			// the platform folder, so a name with six parts keeps its first two.
+			// the platform folder, so a name with six parts keeps its first two; a name with four
+			// parts or fewer is kept whole.
 			name = Path.Combine(AssetBundleManager.PlatformNameForAssetBundles,  // 'bundle_{plat}'
-			                    string.Join("_", splitted, 0, splitted.Length - 4)); // 'bundle_{plat}'
+			                    string.Join("_", splitted, 0, splitted.Length > 4 ? splitted.Length - 4 : splitted.Length)); // 'bundle_{plat}'
 		}
 	}
 	

@@ -39,7 +39,7 @@ public class SpriteManager : BasicManager
 
 	IEnumerator LoadSprite(string url, string source, string cacheFile, Action<GameObject> callback, bool hidden)
 	{
-		WWW www = new WWW(source);
+		WWW www = new WWW(source == cacheFile ? "file://" + source : source);
 		yield return www;
 		if (!string.IsNullOrEmpty(www.error))
 		{

@@ -40,7 +40,8 @@ public class SynapseBundle
 
     public IEnumerator Coroutine_LoadBundle(bool precache = false)
     {
-        precaching = precache;
+        // A precache joining a load in progress must not make that load unload its bundle.
+        precaching = loading ? precaching && precache : precache;
 
         if (loading)
         {
@@ -69,6 +70,7 @@ public class SynapseBundle
         {
             this.assetBundle = www.assetBundle;
         }
+        www.Dispose();
 
         if (assetBundle != null)
         {
@@ -144,10 +146,12 @@ public class SynapseBundle
     {
         loading = true;
 
-        WWW www = new WWW(path);
+        // A plain path needs the file scheme; a path that is already a URL (Android's jar:file) is used as it is.
+        WWW www = new WWW(path.Contains("://") ? path : "file://" + path);
         yield return www;
 
         assetBundle = www.assetBundle;
+        www.Dispose();
 
         loading = false;
     }
@@ -173,6 +177,10 @@ public class SynapseBundle
     {
         while (assetBundle == null)
         {
+            if (failedToLoad)
+            {
+                yield break;
+            }
             yield return 0;
         }
 
@@ -236,6 +244,11 @@ public class SynapseBundle
     {
         while (assetBundle == null)
         {
+            if (failedToLoad)
+            {
+                OnLoaded(null);
+                yield break;
+            }
             yield return null;
         }
 

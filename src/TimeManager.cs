@@ -12,7 +12,7 @@ public class TimeManager : AbstractManager
     {
         get
         {
-            double deltaTime = DateTime.Now.Subtract(_refDateTime).TotalSeconds;
+            double deltaTime = DateTime.UtcNow.Subtract(_refDateTime).TotalSeconds;
             return (long)deltaTime + _refServerTime;
         }
     }
@@ -112,6 +112,6 @@ public class TimeManager : AbstractManager
         }
 
         _refServerTime = serverTime;
-        _refDateTime = DateTime.Now;
+        _refDateTime = DateTime.UtcNow;
     }
 }

@@ -135,6 +135,7 @@ namespace DorvaDex
 				catch(Exception e)
 				{
 					string msg = string.Format("{0} while handling API response in {1}.", e.GetType(), instance.allManagers[i].GetType());
+					Debug.LogError(msg);
 				}
 			}
 		}
@@ -152,6 +153,7 @@ namespace DorvaDex
 				catch(Exception e)
 				{
 					string msg = string.Format("{0} while preparing save data from {1}. Some data not saved.", e.GetType(), instance.allManagers[i].GetType());
+					Debug.LogError(msg);
 				}
 			}
 		}
@@ -261,6 +263,10 @@ namespace DorvaDex
 				// Each stage is waited on before the next one starts, so a manager can rely on all
 				// earlier stages having reported Started.
 				yield return StartCoroutine ( BatchStartupManagers (initializationOrder [i]) );
+				if (_connectionFailure)
+				{
+					yield break;
+				}
 			}
 
 			isReady = true;

@@ -20,8 +20,9 @@ namespace DorvaDex
 			public override string ToString()
 			{
 				// Doubled braces are literal braces in String.Format, so code 2, intData 404 and
-				// stringData "x" give {"code":2,"intData":404,"stringData":"x"}.
-				return String.Format("{{\"code\":{0},\"intData\":{1},\"stringData\":\"{2}\"}}", code, intData, stringData);
+				// stringData "x" give {"code":2,"intData":404,"stringData":"x"}; stringData is
+				// escaped as a JSON string.
+				return String.Format("{{\"code\":{0},\"intData\":{1},\"stringData\":{2}}}", code, intData, Newtonsoft.Json.JsonConvert.ToString(stringData ?? string.Empty));
 			}
 		}
 		private static List<ErrorData> reportedErrors = new List<ErrorData>();

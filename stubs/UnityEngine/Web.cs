@@ -1,5 +1,5 @@
 // Stand-in of Unity's WWW, WWWForm, Caching and AssetBundle. WWW is a real HTTP request (POST when a
-// form is given) made with HttpClient; a path without a scheme is read from disk. An asset bundle is
+// form is given) made with HttpClient; a file:// URL is read from disk, and a path without a scheme is an error. An asset bundle is
 // made from the downloaded bytes: its text names the assets it holds, one a line, and LoadAsset gives
 // a blank placeholder object of that name (no editor assets exist here).
 using System;
@@ -46,10 +46,11 @@ namespace UnityEngine
 		{
 			try
 			{
-				Uri uri;
-				if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || uri.IsFile)
+				if (!url.Contains("://")) { _error = "URL has no scheme: " + url; return; }
+				Uri uri = new Uri(url);
+				if (uri.IsFile)
 				{
-					string path = uri != null && uri.IsFile ? uri.LocalPath : url;
+					string path = uri.LocalPath;
 					if (!File.Exists(path)) { _error = "Couldn't open file " + path; return; }
 					_bytes = await File.ReadAllBytesAsync(path);
 					return;
@@ -107,7 +108,7 @@ namespace UnityEngine
 		public static WWW LoadFromCacheOrDownload(string url, int version)
 		{
 			string cached = Caching.FileFor(url, version);
-			if (File.Exists(cached)) return new WWW(cached);
+			if (File.Exists(cached)) return new WWW(new Uri(cached).AbsoluteUri);
 			return new WWW(url, bytes => Caching.Store(url, version, bytes));
 		}
 	}

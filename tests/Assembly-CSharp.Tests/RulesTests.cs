@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using DorvaDex.Data;
 using Xunit;
 
@@ -31,7 +32,7 @@ public class RulesTests
 	[Fact]
 	public void JSONObjectParsesRepliesAsTheHelpersReadThem()
 	{
-		JSONObject json = new JSONObject("{\"id\":\"7\",\"n\":2.5,\"on\":\"1\",\"off\":0,\"name\":\"a\\\"b\",\"list\":[{\"id\":1},{\"id\":2}],\"o\":{\"k\":5}}");
+		JSONObject json = new JSONObject("{\"id\":\"7\",\"n\":2.5,\"s\":\"2.5\",\"empty\":\"\",\"on\":\"1\",\"off\":0,\"name\":\"a\\\"b\",\"list\":[{\"id\":1},{\"id\":2}],\"o\":{\"k\":5}}");
 		Assert.Equal(JSONObject.Type.OBJECT, json.type);
 		Assert.Equal(7, json.ToJSONInt("id", 0));
 		Assert.Equal(2.5f, json.ToJSONFloat("n", 0f));
@@ -40,6 +41,23 @@ public class RulesTests
 		Assert.Equal("a\"b", json.ToJSONString("name", null));
 		Assert.Equal("2.5", json.ToJSONString("n", null));
 		Assert.Equal(string.Empty, json.ToJSONStringFromStr("n", null));
+		Assert.Equal(string.Empty, json.ToJSONString("empty", null));
+		// A device whose numbers are written 1.000,5 reads the same values.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		comma.NumberFormat.NumberDecimalSeparator = ",";
+		comma.NumberFormat.NumberGroupSeparator = ".";
+		CultureInfo.CurrentCulture = comma;
+		try
+		{
+			Assert.Equal(2.5f, json.ToJSONFloat("s", 0f));
+			Assert.Equal(2.5, json.ToJSONDouble("s", 0));
+			Assert.Equal("2.5", json.ToJSONString("n", null));
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
+		}
 		Assert.Equal(new List<int> { 1, 2 }, json.GetField("list").list.ConvertAll(e => e.ToJSONInt("id", 0)));
 		Assert.Equal("o", json.GetField("o").Key);
 		Assert.Equal("{\"k\":5}", json.GetField("o").baseString);

@@ -83,7 +83,8 @@ public class ServerTests
 	public void AReplyReachesEachManagerThatReadsIt()
 	{
 		string reply = "{\"time\":1781827200,\"play_card_breather\":1500,\"battleground_effect_data\":[{\"id\":4}],"
-			+ "\"asset_bundles\":[{\"id\":2,\"bundle_name\":\"ui.unity3d\",\"version\":1,\"preload\":0}],"
+			+ "\"asset_bundles\":[{\"id\":2,\"bundle_name\":\"ui.unity3d\",\"version\":1,\"preload\":0},"
+			+ "{\"id\":3,\"bundle_name\":\"gone.unity3d\",\"version\":1,\"preload\":0},{\"id\":6,\"bundle_name\":\"local.unity3d\",\"version\":1,\"preload\":0}],"
 			+ "\"bundle_index\":{\"\":[{\"name\":\"icon_gold\",\"bundle\":2}]},\"player\":{\"gold\":\"50\"}}";
 		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser).Reply("bundles/ui.unity3d", "icon_gold\nicon_shard"))
 		{
@@ -108,6 +109,34 @@ public class ServerTests
 			Managers.AssetBundles.LoadAsset<GameObject>("icon_gold", 2, asset => icon = asset);
 			Assert.True(Engine.RunUntil(() => icon != null, 2000));
 			Assert.Equal("icon_gold", icon.name);
+
+			// A bundle the server lacks answers with no asset.
+			bool answered = false;
+			Managers.AssetBundles.loadBundle(3);
+			Managers.AssetBundles.LoadAsset<GameObject>("icon_gold", 3, asset => answered = asset == null);
+			Assert.True(Engine.RunUntil(() => answered, 2000));
+
+			// The bundles shipped with the game, copied twice to the data folder where their own
+			// folders keep two files of one name apart, load from the copy.
+			string shipped = Application.streamingAssetsPath;
+			try
+			{
+				Directory.CreateDirectory(Path.Combine(shipped, "AssetBundles"));
+				Directory.CreateDirectory(Path.Combine(shipped, "Old"));
+				File.WriteAllText(Path.Combine(shipped, "AssetBundles", "local.unity3d"), "icon_local");
+				File.WriteAllText(Path.Combine(shipped, "Old", "local.unity3d"), "icon_old");
+				AssetBundleManager.CopyBundlesFromStreamingAssetsToPersistentData();
+				AssetBundleManager.CopyBundlesFromStreamingAssetsToPersistentData();
+			}
+			finally
+			{
+				Directory.Delete(shipped, true);
+			}
+			GameObject local = null;
+			Managers.AssetBundles.loadBundle(6, true, true);
+			Managers.AssetBundles.LoadAsset<GameObject>("icon_local", 6, asset => local = asset);
+			Assert.True(Engine.RunUntil(() => local != null, 2000));
+			Assert.Equal("icon_local", local.name);
 		}
 	}
 
@@ -133,6 +162,13 @@ public class ServerTests
 			Assert.Equal(3500L, response.BattleData.ForcedUpdateTime);
 			Assert.Equal("hi", response.Response.ResultMessage);
 			Assert.Equal(string.Empty, response.userAccountData.NewUser);
+			Assert.False(response.MatchFound);
+			Assert.True(new APIResponse(new JSONObject("{\"battle_data\":{}}")).MatchFound);
+
+			server.Reply("buyStorePromoItem", "{\"items\":[{\"item_id\":4,\"name\":\"Dust\"}]}");
+			BuyStorePromoItemResponse bought = null;
+			Run(service.BuyStorePromoItem(4, false, r => bought = r), () => bought);
+			Assert.Equal("Dust", bought.Items.Single().Name);
 		}
 	}
 
@@ -180,13 +216,15 @@ public class ServerTests
 	{
 		using (TestServer server = new TestServer().Reply("getUserAccount", NewUser.Replace("}", ",\"use_staging\":1}")))
 		{
-			DorvaDex.ErrorReporting.ReportError(2, 404, "lost");
+			string error = "lost C:\\bundles\\\"ui\"\nagain";
+			DorvaDex.ErrorReporting.ReportError(2, 404, error);
 			Game.Start();
 			Dictionary<string, string> form = server.Server.Calls[0].Form;
 			Assert.Equal(CryptUtils.GetMd5Hash(form["client_time"] + "CLIENT_SIGNATURE_SALT"), form["client_signature"]);
 			Assert.False(form.ContainsKey("password"));
 			Assert.Equal("1", form["client_version"]);
 			Assert.Contains("\"intData\":404", form["client_errors"]);
+			Assert.Contains(new JSONObject(form["client_errors"]).list, e => e.GetField("stringData").str == error);
 			Assert.Equal(server.Server.Url + "staging/", AppInfo.SynapseServerUrl);
 			DorvaDex.ErrorReporting.PopErrors();
 		}

@@ -34,6 +34,18 @@ public class StartupTests
 		public static SlowManager Slow { get; private set; }
 	}
 
+	/// <summary>A manager of the first stage whose shutdown never ends.</summary>
+	public class LingeringManager : BasicManager
+	{
+		public override void Shutdown() { }
+	}
+
+	public class ManagersWithLingeringStage : ManagersWithSlowStage
+	{
+		[Manager(InitStageArg = 0)]
+		public static LingeringManager Lingering { get; private set; }
+	}
+
 	[Fact]
 	public void TheFirstSceneStartsEveryManagerStageByStageAndBroadcastsReady()
 	{
@@ -68,6 +80,16 @@ public class StartupTests
 			Assert.All(managers, m => Assert.Equal(TManagerStatus.Started, m.Status));
 			Assert.Equal(100, progress.Last());
 			Assert.Equal(progress.OrderBy(p => p), progress);
+			Assert.Equal(1, ready);
+
+			// A connection error while the login stage waits ends the start: no later stage starts.
+			Game.Fresh();
+			Host.Scenes.BuildFirst<ManagersWithLingeringStage>();
+			Engine.RunFrames(30);
+			Messenger<string>.Broadcast("CONNECTION_WWW_ERROR", "lost");
+			Engine.RunFrames(100);
+			Assert.NotEqual(TManagerStatus.Started, AbstractManagers.Data.Status);
+			Assert.False(AbstractManagers.IsReady);
 			Assert.Equal(1, ready);
 		}
 		finally

@@ -42,7 +42,7 @@ namespace DorvaDex.Data
 								return defaultValue;
 		//@NOTE: Db value is saved as VarChar, need to convert back
 						if (!string.IsNullOrEmpty (jsonResult.str))
-								return (float)System.Convert.ToDouble (jsonResult.str);
+								return (float)System.Convert.ToDouble (jsonResult.str, System.Globalization.CultureInfo.InvariantCulture);
 				
 						return (float)System.Convert.ToDouble (jsonResult.n);
 				}
@@ -59,7 +59,7 @@ namespace DorvaDex.Data
 								return defaultValue;
 		//@NOTE: Db value is saved as VarChar, need to convert back
 						if (!string.IsNullOrEmpty (jsonResult.str))
-								return System.Convert.ToDouble (jsonResult.str);
+								return System.Convert.ToDouble (jsonResult.str, System.Globalization.CultureInfo.InvariantCulture);
 				
 						// Same order as ToJSONFloat, without the narrowing to float.
 						return System.Convert.ToDouble (jsonResult.n);
@@ -105,13 +105,13 @@ namespace DorvaDex.Data
 				/// </summary>
 				public static string ToJSONString (this JSONObject json, string fieldName, string defaultValue)
 		{
-						// Prefers str and falls back to the text of n, so a numeric field of 5
-						// becomes "5".
+						// Prefers a string value, even an empty one, and falls back to the text of
+						// n, so a numeric field of 5 becomes "5".
 						JSONObject jsonResult = json.GetField (fieldName);
 						if (jsonResult == null)
 								return defaultValue;
 		//Some fields will have both n & str?
-						return !string.IsNullOrEmpty (jsonResult.str) ? jsonResult.str : jsonResult.n.ToString ();
+						return jsonResult.type == JSONObject.Type.STRING ? jsonResult.str : jsonResult.n.ToString (System.Globalization.CultureInfo.InvariantCulture);
 				}
 		
 		

@@ -22,8 +22,7 @@ namespace Tyrant.Data
 		/// <summary>
 		/// ID, Key and Popup must match exactly. Value must match exactly, or, when either side
 		/// contains "+", pass a numeric at-least check. For example, "3+" matches "5" (5 &gt;= 3)
-		/// but not "2", and unparsable numbers count as 0. This Value must not be null when the
-		/// values differ.
+		/// but not "2", and unparsable or null numbers count as 0.
 		/// </summary>
 		public override bool Equals (object obj)
 		{
@@ -38,7 +37,7 @@ namespace Tyrant.Data
 			if (!values) {
 
 				//Stupid hack for "+" annotated flagreqs required by missions...
-				if (Value.Contains("+")) {
+				if (Value != null && Value.Contains("+")) {
 
 					int match = 0;
 					string stringVal = Value.Replace("+", string.Empty);
@@ -49,7 +48,7 @@ namespace Tyrant.Data
 
 					values = compare >= match;
 
-				} else if (req.Value.Contains("+")) {
+				} else if (req.Value != null && req.Value.Contains("+")) {
 
 					int match = 0;
 					int.TryParse(Value, out match);
