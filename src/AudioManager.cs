@@ -51,7 +51,7 @@ public class AudioManager : GameManager
     
     public float SFXVolume  {
         get { 
-                return Volume * (Managers.Player.SoundSetting / 100.0f);
+                return Volume * (sfxVolume / 100.0f);
 		}
  	}
 
@@ -116,6 +116,7 @@ public class AudioManager : GameManager
 		// volume accessors then return zero.
 		SoundMuted = sfxVolume < 0f;
 		MusicMuted = Managers.Player.MusicSetting < 0;
+		_activeMusicSource.volume = MusicVolume;
 	}
 
 	void OnApplicationPause(bool paused)
@@ -335,12 +336,14 @@ public class AudioManager : GameManager
 
 	public void ForceMusicVolume(float value)
 	{
-		// Sets only the active source; the next fade or swap overwrites it with MusicVolume.
+		// Sets only the active source; the next fade, swap or setting change overwrites it with
+		// MusicVolume.
 		_activeMusicSource.volume = value;
 	}
 
 	public void ForceSFXVolume(float value) 
 	{
+		// In percent, as the sound setting; effects play at it until the next setting change.
 		sfxVolume = value;
 	}
 }

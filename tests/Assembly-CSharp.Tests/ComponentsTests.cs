@@ -362,6 +362,12 @@ public class ComponentsTests
 			audio.PlaySound(heal);
 			Assert.True(audio.SoundMuted);
 			Assert.Equal(3, Engine.PlayedClips.Count);
+
+			Managers.Player.SoundSetting = 50;
+			audio.ForceSFXVolume(20);
+			audio.soundfxSource.Stop();
+			audio.PlaySound(hit);
+			Assert.Equal(0.1f, audio.soundfxSource.volume);
 		}
 	}
 
