@@ -41,11 +41,11 @@ public class WebLoadingSprite : MonoBehaviour
 
 			if(cached)
 			{
-				Managers.Sprite.LoadCachedSprite(webImage, ImageLoaded, true);
+				Managers.Sprite.LoadCachedSprite(webImage, sprite => ImageLoaded(sprite, webImage), true);
 			}
 			else
 			{
-				Managers.Sprite.LoadWebSprite(webImage, ImageLoaded, true);
+				Managers.Sprite.LoadWebSprite(webImage, sprite => ImageLoaded(sprite, webImage), true);
 			}
 		}
 		else
@@ -54,8 +54,18 @@ public class WebLoadingSprite : MonoBehaviour
 		}
 	}
 
-	private void ImageLoaded(GameObject sprite)
+	private void ImageLoaded(GameObject sprite, string webImage)
 	{
+		// An image no longer asked for, or one that arrives after this object is destroyed, is
+		// dropped with its collection.
+		if(this == null || webImage != this._webImage)
+		{
+			var coll = sprite.GetComponent<tk2dSprite>().Collection;
+			if(coll != null) GameObject.Destroy(coll.gameObject);
+			GameObject.Destroy(sprite);
+			return;
+		}
+		ClearWebSprite();
 		sprite.transform.parent = this.transform;	
 		sprite.transform.localPosition = Vector3.zero;
 		sprite.transform.localScale = Vector3.one;

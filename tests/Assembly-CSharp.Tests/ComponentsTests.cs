@@ -400,6 +400,11 @@ public class ComponentsTests
 			Engine.RunFrames(1);
 			Assert.True(image == null && collection == null);
 			Assert.Equal(sprite.GetSpriteIdByName("icon_guild"), sprite.spriteId);
+
+			badge.SetSprite(TSprite.UI, "icon_guild", url);
+			badge.SetSprite(TSprite.UI, "icon_home", null);
+			Assert.False(Engine.RunUntil(() => badge.transform.childCount > 0, 200));
+			Assert.Equal(sprite.GetSpriteIdByName("icon_home"), sprite.spriteId);
 		}
 	}
 
