@@ -389,8 +389,13 @@ public class CardsTurnAboutPanel : TurnAboutPanel
 
 	protected void UpdateElementPosition(float updatedPos)
 	{
-		// A drag start clears the flag, so the tween stops itself instead of fighting the finger.
-		if(!_isUpdatingElement) iTween.StopByName(this.gameObject, "slider");
+		// A drag start clears the flag, so the tween stops itself, without writing its value,
+		// instead of fighting the finger.
+		if(!_isUpdatingElement)
+		{
+			iTween.StopByName(this.gameObject, "slider");
+			return;
+		}
 		elementPosition = updatedPos;
 		RefreshData ();
 	}

@@ -45,8 +45,9 @@ public class FrogTongue : MonoBehaviour
 			tongue.SetPosition(i, transform.parent.TransformPoint(localPos));
 		}
 
-		// The last two points overwrite the wavy ones so the line ends on the tip itself.
-		tongue.SetPosition(lengthOfLineRenderer - 2, new Vector3(transform.position.x * 0.98f, transform.position.y * .98f, transform.position.z));
+		// The last two points overwrite the wavy ones so the line ends straight along the tongue on
+		// the tip itself.
+		tongue.SetPosition(lengthOfLineRenderer - 2, Vector3.Lerp(transform.parent.TransformPoint(startPosition), transform.position, .98f));
 		tongue.SetPosition(lengthOfLineRenderer - 1, transform.position);
 
 	}
