@@ -362,6 +362,12 @@ public class ComponentsTests
 			audio.PlaySound(heal);
 			Assert.True(audio.SoundMuted);
 			Assert.Equal(3, Engine.PlayedClips.Count);
+
+			Managers.Player.SoundSetting = 50;
+			audio.ForceSFXVolume(20);
+			audio.soundfxSource.Stop();
+			audio.PlaySound(hit);
+			Assert.Equal(0.1f, audio.soundfxSource.volume);
 		}
 	}
 
@@ -394,6 +400,11 @@ public class ComponentsTests
 			Engine.RunFrames(1);
 			Assert.True(image == null && collection == null);
 			Assert.Equal(sprite.GetSpriteIdByName("icon_guild"), sprite.spriteId);
+
+			badge.SetSprite(TSprite.UI, "icon_guild", url);
+			badge.SetSprite(TSprite.UI, "icon_home", null);
+			Assert.False(Engine.RunUntil(() => badge.transform.childCount > 0, 200));
+			Assert.Equal(sprite.GetSpriteIdByName("icon_home"), sprite.spriteId);
 		}
 	}
 
