@@ -1,7 +1,7 @@
 // Stand-in of Unity's WWW, WWWForm, Caching and AssetBundle. WWW is a real HTTP request (POST when a
-// form is given) made with HttpClient; a file:// URL is read from disk, and a path without a scheme is an error. An asset bundle is
-// made from the downloaded bytes: its text names the assets it holds, one a line, and LoadAsset gives
-// a blank placeholder object of that name (no editor assets exist here).
+// form is given) made with HttpClient; a file:// URL is read from disk, and a path without a scheme
+// is an error. An asset bundle is made from the downloaded bytes: its text names the assets it holds,
+// one a line, and LoadAsset gives a blank placeholder object of that name (no editor assets exist here).
 using System;
 using System.Collections.Generic;
 using System.IO;
