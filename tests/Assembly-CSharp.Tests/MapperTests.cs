@@ -51,7 +51,7 @@ public class MapperTests
 		Guide guide = Assert.Single(guides);
 		Assert.Equal(5, guide.ID);
 		Assert.Equal("Forge", guide.Name);
-		TutorialFlaqReq trigger = Assert.Single(guide.Triggers);
+		TutorialFlagReq trigger = Assert.Single(guide.Triggers);
 		Assert.Equal("t|level|3|forge", string.Join("|", trigger.ID, trigger.Key, trigger.Value, trigger.Popup));
 		AssertStep(guide.Steps[0]);
 		TutorialStep empty = guide.Steps[1];
@@ -72,7 +72,7 @@ public class MapperTests
 		Assert.Equal(2, tutorials.Count);
 		Tutorial intro = tutorials[0];
 		Assert.Equal("Intro", intro.Name);
-		TutorialFlaqReq done = Assert.Single(intro.Completion);
+		TutorialFlagReq done = Assert.Single(intro.Completion);
 		Assert.Equal("done|intro|1|", string.Join("|", done.ID, done.Key, done.Value, done.Popup));
 		AssertStep(intro.Steps[0]);
 		Assert.False(intro.Steps[0].UnlockUI);

@@ -13,7 +13,7 @@ namespace Tyrant.Data
 
 		}
 
-		public List<TutorialFlaqReq> Triggers { get; set; }
+		public List<TutorialFlagReq> Triggers { get; set; }
 		public List<TutorialStep> Steps { get; set; }
 	}
 

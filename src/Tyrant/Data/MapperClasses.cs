@@ -23,7 +23,7 @@ namespace Tyrant.Data {
 				return list;
 			}
 			foreach (XmlNode node in doc.DocumentElement.SelectNodes("guide")) {
-				list.Add(Map(node as XmlElement) as Guide);
+				list.Add(Map(node as XmlElement));
 			}
 			return list;
 		}
@@ -35,15 +35,14 @@ namespace Tyrant.Data {
 		/// </summary>
 		public XmlObject Map(XmlElement element) {
 			var guide = new Guide();
-			TutorialFlaqReq tutorialFlaqReq1;
 			guide.ID = element.NodeToInt("id");
 			guide.Name = element.NodeToString("name");
-			guide.Triggers = new List<TutorialFlaqReq>();
+			guide.Triggers = new List<TutorialFlagReq>();
 
-			// Every flagreq under trigger becomes a TutorialFlaqReq read entirely from its
+			// Every flagreq under trigger becomes a TutorialFlagReq read entirely from its
 			// attributes, kept in document order.
 			foreach(XmlNode node in element.SelectSingleNode("trigger").SelectAllNodes("flagreq")) {
-				var trigger = new TutorialFlaqReq();
+				var trigger = new TutorialFlagReq();
 				trigger.ID = node.OwnAttributeToString("id");
 				trigger.Key = node.OwnAttributeToString("key");
 				trigger.Value = node.OwnAttributeToString("value");
@@ -52,45 +51,41 @@ namespace Tyrant.Data {
             }
 
 			guide.Steps = new List<TutorialStep>();
-			foreach (XmlElement node2 in element.SelectAllNodes("step")) {
+			foreach (XmlElement stepElement in element.SelectAllNodes("step")) {
 				TutorialStep tutorialStep = new TutorialStep();
-				tutorialStep.ID = node2.NodeToInt("step_id");
+				tutorialStep.ID = stepElement.NodeToInt("step_id");
 				// Collects the line elements of every message child into one flat list, in
 				// document order.
-				tutorialStep.Messages = TutorialMapper.getSpeechLines(node2, "message");
-				tutorialStep.MessageConfirmRequired = node2.NodeToBool("confirm");
+				tutorialStep.Messages = TutorialMapper.getSpeechLines(stepElement, "message");
+				tutorialStep.MessageConfirmRequired = stepElement.NodeToBool("confirm");
 				tutorialStep.TutorialEvents = new List<string>();
 				// Each tutorial_event child's text becomes one event name, kept in order with
 				// duplicates.
-				foreach (XmlNode node3 in node2.SelectAllNodes("tutorial_event")) {
-					string text = node3.OwnNodeToString();
-					tutorialStep.TutorialEvents.Add(text);
+				foreach (XmlNode eventNode in stepElement.SelectAllNodes("tutorial_event")) {
+					tutorialStep.TutorialEvents.Add(eventNode.OwnNodeToString());
 				}
-				tutorialStep.Requirements = new List<TutorialFlaqReq>();
-				foreach (XmlNode node4 in node2.SelectAllNodes("flagreq")) {
-					var tutorialFlaqReq2 = new TutorialFlaqReq();
-					tutorialFlaqReq2.ID = node4.OwnAttributeToString("id");
-					tutorialFlaqReq2.Key = node4.OwnAttributeToString("key");
-					tutorialFlaqReq2.Value = node4.OwnAttributeToString("value");
-					tutorialFlaqReq2.Popup = node4.OwnAttributeToString("popup");
-					tutorialFlaqReq1 = tutorialFlaqReq2;
-					tutorialStep.Requirements.Add(tutorialFlaqReq1);
+				tutorialStep.Requirements = new List<TutorialFlagReq>();
+				foreach (XmlNode flagReqNode in stepElement.SelectAllNodes("flagreq")) {
+					var requirement = new TutorialFlagReq();
+					requirement.ID = flagReqNode.OwnAttributeToString("id");
+					requirement.Key = flagReqNode.OwnAttributeToString("key");
+					requirement.Value = flagReqNode.OwnAttributeToString("value");
+					requirement.Popup = flagReqNode.OwnAttributeToString("popup");
+					tutorialStep.Requirements.Add(requirement);
 				}
 				// Each arrow overwrites the one before it, so only the last arrow element in a
 				// step is kept, and Arrow is not assigned when the step has none.
-				foreach (XmlNode node5 in node2.SelectAllNodes("arrow")) {
-					var tutorialArrow2 = new TutorialArrow();
-					tutorialArrow2.ID = node5.OwnAttributeToString("id");
-					tutorialArrow2.TargetID = node5.OwnAttributeToString("target_id");
-					var tutorialArrow1 = tutorialArrow2;
-					tutorialStep.Arrow = tutorialArrow1;
+				foreach (XmlNode arrowNode in stepElement.SelectAllNodes("arrow")) {
+					var arrow = new TutorialArrow();
+					arrow.ID = arrowNode.OwnAttributeToString("id");
+					arrow.TargetID = arrowNode.OwnAttributeToString("target_id");
+					tutorialStep.Arrow = arrow;
 				}
 				// Highlight follows the same rule: the last highlight element wins.
-				foreach (XmlNode node6 in node2.SelectAllNodes("highlight")) {
-					var tutorialHighlight2 = new TutorialHighlight();
-					tutorialHighlight2.ID = node6.OwnAttributeToString("id");
-					var tutorialHighlight1 = tutorialHighlight2;
-					tutorialStep.Highlight = tutorialHighlight1;
+				foreach (XmlNode highlightNode in stepElement.SelectAllNodes("highlight")) {
+					var highlight = new TutorialHighlight();
+					highlight.ID = highlightNode.OwnAttributeToString("id");
+					tutorialStep.Highlight = highlight;
 				}
 				guide.Steps.Add(tutorialStep);
 			}
@@ -102,8 +97,7 @@ namespace Tyrant.Data {
 		public List<XmlObject> Map(XmlDocument doc) {
 			List<XmlObject> list = new List<XmlObject>();
 			foreach (XmlNode node in doc.DocumentElement.SelectNodes("item")) {
-				var item = Map(node as XmlElement) as Item;
-				list.Add(item);
+				list.Add(Map(node as XmlElement));
 			}
 			return list;
 		}
@@ -130,7 +124,7 @@ namespace Tyrant.Data {
 		public List<XmlObject> Map(XmlDocument doc) {
 			List<XmlObject> list = new List<XmlObject>();
 			foreach (XmlNode node in doc.DocumentElement.SelectNodes("update")) {
-				list.Add(Map(node as XmlElement) as NewsUpdate);
+				list.Add(Map(node as XmlElement));
 			}
 			return list;
 		}
@@ -151,8 +145,7 @@ namespace Tyrant.Data {
 		public List<XmlObject> Map(XmlDocument doc) {
 			var list = new List<XmlObject>();
 			foreach (XmlNode node in doc.DocumentElement.SelectNodes("fusion_recipe")) {
-				var recipe = Map(node as XmlElement) as Recipe;
-				list.Add(recipe);
+				list.Add(Map(node as XmlElement));
 			}
 			return list;
 		}
@@ -172,19 +165,19 @@ namespace Tyrant.Data {
 			foreach (XmlNode node in element.SelectAllNodes("resource")) {
 				int cardID = node.OwnAttributeToInt("card_id");
 				int itemID = node.OwnAttributeToInt("item_id");
-				int num = node.OwnAttributeToInt("number");
+				int number = node.OwnAttributeToInt("number");
 
 				// Value holds the copy index, not a count: card 12 with number 3 adds (12,1),
 				// (12,2) and (12,3), while a number of 0 or less adds nothing.
 				if (cardID != 0)
 					// Add another resource entry for each duplicate.
-					for (int j = 1; j <= num; ++j)
+					for (int j = 1; j <= number; ++j)
 						recipe.cardResources.Add(new KeyValuePair<int, int>(cardID, j));
 
 				// Item entries carry the total count as Value, so item 7 with number 4 adds the
 				// single pair (7,4).
 				if (itemID != 0)
-					recipe.itemResources.Add(new KeyValuePair<int, int>(itemID, num));
+					recipe.itemResources.Add(new KeyValuePair<int, int>(itemID, number));
 
 				// A resource with display_req above 0 sets requiredCard to its card_id. If several
 				// resources do this, the last one wins, and it replaces the card_req value.
@@ -206,8 +199,7 @@ namespace Tyrant.Data {
 		public List<XmlObject> Map(XmlDocument doc) {
 			List<XmlObject> list = new List<XmlObject>();
 			foreach (XmlNode node in doc.DocumentElement.SelectNodes("reinforce_group")) {
-				ReinforceGroup reinforceGroup = Map(node as XmlElement) as ReinforceGroup;
-				list.Add(reinforceGroup);
+				list.Add(Map(node as XmlElement));
 			}
 			return list;
 		}

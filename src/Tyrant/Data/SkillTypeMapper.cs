@@ -24,7 +24,7 @@ namespace Tyrant.Data
 
 			foreach (XmlNode item in doc.DocumentElement.SelectNodes ("skillType")) {
 				if (item != null)
-					list.Add (Map (item as XmlElement) as SkillType);
+					list.Add (Map (item as XmlElement));
 			}
 
 			return list;
@@ -60,8 +60,7 @@ namespace Tyrant.Data
 				if(node==null)
 					continue;
 
-				string flag = node.OwnNodeToString(string.Empty);
-				flags.Add(flag);
+				flags.Add(node.OwnNodeToString(string.Empty));
 			}
 			type.StatusFlags = flags;
 			return type;

@@ -16,7 +16,7 @@ namespace Tyrant.Data
 
 			// A document with a root is required here, because a null document or root throws.
 			foreach (XmlNode item in doc.DocumentElement.SelectNodes("star_type")) {
-				list.Add (Map (item as XmlElement) as StarType);
+				list.Add (Map (item as XmlElement));
 			}
 
 			return list;

@@ -12,7 +12,7 @@ namespace Tyrant.Data
 		{
 		}
 
-		public List<TutorialFlaqReq> Completion {get;set;}
+		public List<TutorialFlagReq> Completion {get;set;}
 		public List<TutorialStep> Steps {get;set;}
 	}
 

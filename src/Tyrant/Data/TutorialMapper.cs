@@ -18,7 +18,7 @@ namespace Tyrant.Data {
 				return list;
 			}
 			foreach (XmlNode node in doc.DocumentElement.SelectNodes("tutorial")) {
-				list.Add(Map(node as XmlElement) as Tutorial);
+				list.Add(Map(node as XmlElement));
 			}
 			return list;
 		}
@@ -29,13 +29,12 @@ namespace Tyrant.Data {
 		/// </summary>
 		public XmlObject Map(XmlElement element) {
 			var tutorial = new Tutorial();
-			TutorialFlaqReq tutorialFlaqReq1;
 			tutorial.ID = element.NodeToInt("id");
 			tutorial.Name = element.NodeToString("name");
-			tutorial.Completion = new List<TutorialFlaqReq>();
+			tutorial.Completion = new List<TutorialFlagReq>();
 
 			foreach (XmlNode node in element.SelectSingleNode("completion").SelectAllNodes("flagreq")) {
-				var completion = new TutorialFlaqReq();
+				var completion = new TutorialFlagReq();
 				completion.ID = node.OwnAttributeToString("id");
 				completion.Key = node.OwnAttributeToString("key");
 				completion.Value = node.OwnAttributeToString("value");
@@ -44,47 +43,43 @@ namespace Tyrant.Data {
 			}
 
 			tutorial.Steps = new List<TutorialStep>();
-			foreach (XmlElement node2 in element.SelectAllNodes("step")) {
+			foreach (XmlElement stepElement in element.SelectAllNodes("step")) {
 				TutorialStep tutorialStep = new TutorialStep();
-				tutorialStep.ID = node2.NodeToInt("step_id");
-				tutorialStep.Messages = getSpeechLines(node2, "message");
-				tutorialStep.MessageConfirmRequired = node2.NodeToBool("confirm");
+				tutorialStep.ID = stepElement.NodeToInt("step_id");
+				tutorialStep.Messages = getSpeechLines(stepElement, "message");
+				tutorialStep.MessageConfirmRequired = stepElement.NodeToBool("confirm");
 				tutorialStep.TutorialEvents = new List<string>();
-				foreach (XmlNode node3 in node2.SelectAllNodes("tutorial_event")) {
-					string text = node3.OwnNodeToString();
-					tutorialStep.TutorialEvents.Add(text);
+				foreach (XmlNode eventNode in stepElement.SelectAllNodes("tutorial_event")) {
+					tutorialStep.TutorialEvents.Add(eventNode.OwnNodeToString());
 				}
 				// UnlockUI depends only on whether an unlock_ui child exists; its contents are
 				// never read.
-				if (node2.SelectAllNodes("unlock_ui").Count > 0) {
+				if (stepElement.SelectAllNodes("unlock_ui").Count > 0) {
 					tutorialStep.UnlockUI = true;
 				} else {
 					tutorialStep.UnlockUI = false;
 				}
-				tutorialStep.Requirements = new List<TutorialFlaqReq>();
-				foreach (XmlNode node4 in node2.SelectAllNodes("flagreq")) {
-					var tutorialFlaqReq2 = new TutorialFlaqReq();
-					tutorialFlaqReq2.ID = node4.OwnAttributeToString("id");
-					tutorialFlaqReq2.Key = node4.OwnAttributeToString("key");
-					tutorialFlaqReq2.Value = node4.OwnAttributeToString("value");
-					tutorialFlaqReq2.Popup = node4.OwnAttributeToString("popup");
-					tutorialFlaqReq1 = tutorialFlaqReq2;
-					tutorialStep.Requirements.Add(tutorialFlaqReq1);
+				tutorialStep.Requirements = new List<TutorialFlagReq>();
+				foreach (XmlNode flagReqNode in stepElement.SelectAllNodes("flagreq")) {
+					var requirement = new TutorialFlagReq();
+					requirement.ID = flagReqNode.OwnAttributeToString("id");
+					requirement.Key = flagReqNode.OwnAttributeToString("key");
+					requirement.Value = flagReqNode.OwnAttributeToString("value");
+					requirement.Popup = flagReqNode.OwnAttributeToString("popup");
+					tutorialStep.Requirements.Add(requirement);
 				}
 				// Only the last arrow and the last highlight in a step survive, because each loop
 				// overwrites the field.
-				foreach (XmlNode node5 in node2.SelectAllNodes("arrow")) {
-					var tutorialArrow2 = new TutorialArrow();
-					tutorialArrow2.ID = node5.OwnAttributeToString("id");
-					tutorialArrow2.TargetID = node5.OwnAttributeToString("target_id");
-					var tutorialArrow1 = tutorialArrow2;
-					tutorialStep.Arrow = tutorialArrow1;
+				foreach (XmlNode arrowNode in stepElement.SelectAllNodes("arrow")) {
+					var arrow = new TutorialArrow();
+					arrow.ID = arrowNode.OwnAttributeToString("id");
+					arrow.TargetID = arrowNode.OwnAttributeToString("target_id");
+					tutorialStep.Arrow = arrow;
 				}
-				foreach (XmlNode node6 in node2.SelectAllNodes("highlight")) {
-					var tutorialHighlight2 = new TutorialHighlight();
-					tutorialHighlight2.ID = node6.OwnAttributeToString("id");
-					var tutorialHighlight1 = tutorialHighlight2;
-					tutorialStep.Highlight = tutorialHighlight1;
+				foreach (XmlNode highlightNode in stepElement.SelectAllNodes("highlight")) {
+					var highlight = new TutorialHighlight();
+					highlight.ID = highlightNode.OwnAttributeToString("id");
+					tutorialStep.Highlight = highlight;
 				}
 				tutorial.Steps.Add(tutorialStep);
 			}
@@ -125,8 +120,8 @@ namespace Tyrant.Data {
 		public static List<MissionSpeechLine> getSpeechLines(XmlElement element, string tag) {
 			var list = new List<MissionSpeechLine>();
 			foreach (XmlNode node in element.SelectAllNodes(tag)) {
-				foreach (XmlElement lineele in node.SelectAllNodes("line")) {
-					list.Add(getSpeechLine(lineele));
+				foreach (XmlElement lineElement in node.SelectAllNodes("line")) {
+					list.Add(getSpeechLine(lineElement));
 				}
 			}
 			return list;

@@ -12,7 +12,7 @@ namespace Tyrant.Data
         public List<MissionSpeechLine> Messages { get; set; }
 
 		public bool MessageConfirmRequired { get; set; }
-		public List<TutorialFlaqReq> Requirements { get; set; }
+		public List<TutorialFlagReq> Requirements { get; set; }
 		public TutorialArrow Arrow {get; set;}
 		public TutorialHighlight Highlight { get; set;}
 		public bool MessageConfirmed { get; set; }

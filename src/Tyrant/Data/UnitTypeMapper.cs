@@ -19,7 +19,7 @@ namespace Tyrant.Data
 
 			// There is no null guard here, so a null document or root throws.
 			foreach (XmlNode item in doc.DocumentElement.SelectNodes("unitType")) {
-				list.Add (Map (item as XmlElement) as UnitType);
+				list.Add (Map (item as XmlElement));
 			}
 
 			return list;

@@ -2,9 +2,9 @@ using System;
 
 namespace Tyrant.Data
 {
-	public class TutorialFlaqReq
+	public class TutorialFlagReq
 	{
-		public TutorialFlaqReq ()
+		public TutorialFlagReq ()
 		{
 		}
 
@@ -16,7 +16,7 @@ namespace Tyrant.Data
 
 		public override string ToString ()
 		{
-			return string.Format ("[TutorialFlaqReq: ID={0}, Key={1}, Value={2}, Popup={3}]", ID, Key, Value, this.Popup);
+			return string.Format ("[TutorialFlagReq: ID={0}, Key={1}, Value={2}, Popup={3}]", ID, Key, Value, this.Popup);
 		}
 
 		/// <summary>
@@ -26,13 +26,13 @@ namespace Tyrant.Data
 		/// </summary>
 		public override bool Equals (object obj)
 		{
-			TutorialFlaqReq req = obj as TutorialFlaqReq;
+			TutorialFlagReq req = obj as TutorialFlagReq;
 
 			if (req == null)
 				return false;
 
-			bool keys = ID == req.ID;
-			bool ids = Key == req.Key;
+			bool ids = ID == req.ID;
+			bool keys = Key == req.Key;
 			bool values = Value == req.Value;
 			if (!values) {
 
