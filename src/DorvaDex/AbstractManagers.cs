@@ -195,7 +195,7 @@ namespace DorvaDex
 		{
 			// FlattenHierarchy makes these public static properties visible even when GetType() is
 			// a subclass, along with any manager properties the subclass adds.
-			PropertyInfo[] fields = GetType().GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
+			PropertyInfo[] properties = GetType().GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
 
 			allManagers = new List<IManager>();
 			initializationOrder = new List<List<IManager>>();
@@ -203,7 +203,7 @@ namespace DorvaDex
 			List<IManager> miscManagers = new List<IManager>();
 
 			// find all manager references
-			foreach (PropertyInfo p in fields)
+			foreach (PropertyInfo p in properties)
 			{
 				object[] attrs = p.GetCustomAttributes(typeof(ManagerAttribute), true);
 				ManagerAttribute attr = attrs.Length > 0 ? attrs[0] as ManagerAttribute : null;
@@ -416,10 +416,10 @@ namespace DorvaDex
 			instance = null;
 
 			// find all manager references and make them null
-			PropertyInfo[] fields = this.GetType().GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
+			PropertyInfo[] properties = this.GetType().GetProperties(BindingFlags.Static | BindingFlags.Public | BindingFlags.FlattenHierarchy);
 			// After instance is cleared, IsReady reads false and DispatchAPIResponse returns at
 			// once; every Manager-marked static property is then cleared.
-			foreach (PropertyInfo p in fields)
+			foreach (PropertyInfo p in properties)
 			{
 				object[] attrs = p.GetCustomAttributes(typeof(ManagerAttribute), true);
 				

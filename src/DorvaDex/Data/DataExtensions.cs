@@ -43,7 +43,7 @@ namespace DorvaDex.Data
             }
         }
 
-        private static readonly string aplhaNumeric = "abcdefghijklmnopqrstuvwxyz0123456789";
+        private static readonly string alphaNumeric = "abcdefghijklmnopqrstuvwxyz0123456789";
         public static bool IsAlphaNumeric(this String val)
         {
             if (String.IsNullOrEmpty(val))
@@ -54,7 +54,7 @@ namespace DorvaDex.Data
             val = val.ToLower();
             for(int i=0; i<val.Length; i++)
             {
-                if(!aplhaNumeric.Contains(val.Substring(i, 1)))
+                if(!alphaNumeric.Contains(val.Substring(i, 1)))
                 {
                     return false;
                 }
@@ -94,13 +94,12 @@ namespace DorvaDex.Data
         /// </summary>
         public static int OwnNodeToInt(this XmlNode node, int defaultValue)
         {
-            XmlNode n = node;
-            if (n == null)
+            if (node == null)
             {
                 return defaultValue;
             }
 
-            return ToInt(n.InnerText);
+            return ToInt(node.InnerText);
         }
 
         /// <summary>
@@ -108,13 +107,12 @@ namespace DorvaDex.Data
         /// </summary>
         public static string OwnNodeToString(this XmlNode node, string defaultValue)
         {
-            XmlNode n = node;
-            if (n == null)
+            if (node == null)
             {
                 return defaultValue;
             }
 
-            return n.InnerText;
+            return node.InnerText;
         }
 
         /// <summary>
@@ -252,7 +250,7 @@ namespace DorvaDex.Data
                 return defaultValue;
             }
 
-            return a.Value.ToString();
+            return a.Value;
         }
 
         /// <summary>
@@ -296,13 +294,12 @@ namespace DorvaDex.Data
         /// </summary>
         public static int OwnAttributeToInt(this XmlNode node, string attribute, int defaultValue)
         {
-            XmlNode n = node;
-            if (n == null)
+            if (node == null)
             {
                 return defaultValue;
             }
 
-            XmlAttribute a = n.Attributes[attribute];
+            XmlAttribute a = node.Attributes[attribute];
             if (a == null)
             {
                 return defaultValue;
@@ -324,19 +321,18 @@ namespace DorvaDex.Data
         /// </summary>
         public static string OwnAttributeToString(this XmlNode node, string attribute, string defaultValue)
         {
-            XmlNode n = node;
-            if (n == null)
+            if (node == null)
             {
                 return defaultValue;
             }
 
-            XmlAttribute a = n.Attributes[attribute];
+            XmlAttribute a = node.Attributes[attribute];
             if (a == null)
             {
                 return defaultValue;
             }
 
-            return a.Value.ToString();
+            return a.Value;
         }
 
         /// <summary>
@@ -352,13 +348,12 @@ namespace DorvaDex.Data
         /// </summary>
         public static bool OwnAttributeToBool(this XmlNode node, string attribute, bool defaultValue)
         {
-            XmlNode n = node;
-            if (n == null)
+            if (node == null)
             {
                 return defaultValue;
             }
 
-            XmlAttribute a = n.Attributes[attribute];
+            XmlAttribute a = node.Attributes[attribute];
             if (a == null)
             {
                 return defaultValue;

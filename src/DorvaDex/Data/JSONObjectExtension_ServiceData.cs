@@ -52,7 +52,7 @@ public static class JSONObjectExtension_ServiceData
 						// NOTE Aug-20: Some services return array for a single element reference, where others do not, for some reason.
 						T item = new T();
 						for (int i = 0; i < jsonResult.list.Count; i++) {
-								JSONObject rowJson = (JSONObject)jsonResult.list [i];
+								JSONObject rowJson = jsonResult.list [i];
 								// An array of two objects gives two items; an object whose first
 								// value is a string or number gives one item built from the whole
 								// node, after which the loop stops.
