@@ -95,14 +95,14 @@ public class APIResponse : GameServiceResponse
 		// falsy entries that are skipped, so later keys stay matched to their values. A repeated
 		// key would make Dictionary.Add throw.
 		if (json.TryGetField("feature_locks", out lockObj)) {
-			Dictionary<string, int> temp = new Dictionary<string, int>();
+			Dictionary<string, int> locks = new Dictionary<string, int>();
 			var index = 0;
 			foreach(JSONObject js in lockObj.list)
 			{
-				if(js) temp.Add(Convert.ToString(lockObj.keys[index]), js.OwnToJSONInt());
+				if(js) locks.Add(lockObj.keys[index], js.OwnToJSONInt());
 				index++;
 			}
-			Managers.Player.UpdateLocks(temp);
+			Managers.Player.UpdateLocks(locks);
 		}
 
         UserData = mapField<ServiceUserData>(json, "user_data");
@@ -118,9 +118,9 @@ public class APIResponse : GameServiceResponse
         // Decks is always a list, empty when user_decks is missing, and falsy entries are skipped.
         Decks = new List<ServiceDeckData>();
 		if(json.HasField("user_decks")){
-			foreach (JSONObject temp in json.GetField("user_decks").list)
+			foreach (JSONObject deckJson in json.GetField("user_decks").list)
            	{
-               if (temp) Decks.Add(new ServiceDeckData(temp));
+               if (deckJson) Decks.Add(new ServiceDeckData(deckJson));
 			}
 		}
 
@@ -236,12 +236,9 @@ public class APIResponse : GameServiceResponse
         {
             // Cards stays null without user_units, and only falsy entries are dropped.
             Cards = new List<ServiceCardData>();
-            var index = 0;
-            var seeder = json.GetField("user_units");
-            foreach (JSONObject temp in seeder.list)
+            foreach (JSONObject unitJson in json.GetField("user_units").list)
             {
-                if (temp) Cards.Add(new ServiceCardData(temp));
-                index++;
+                if (unitJson) Cards.Add(new ServiceCardData(unitJson));
             }
             if (Managers.Deck.Status == TManagerStatus.Started)
             {
@@ -287,18 +284,18 @@ public class APIResponse : GameServiceResponse
 
         StorePacks = new List<ServiceStorePackData>();
 		if(json.HasField("store_packs")){
-			foreach (JSONObject temp in json.GetField("store_packs").list)
+			foreach (JSONObject storePackJson in json.GetField("store_packs").list)
            	{
-               if (temp) StorePacks.Add(new ServiceStorePackData(temp));
+               if (storePackJson) StorePacks.Add(new ServiceStorePackData(storePackJson));
 			}
 		}
 
         PromoCards = new List<ServicePromoCardData>();
         if (json.HasField("promo_cards"))
         {
-            foreach (JSONObject temp in json.GetField("promo_cards").list)
+            foreach (JSONObject promoCardJson in json.GetField("promo_cards").list)
             {
-                if(temp) PromoCards.Add(new ServicePromoCardData(temp));
+                if(promoCardJson) PromoCards.Add(new ServicePromoCardData(promoCardJson));
             }
         }
 
@@ -307,9 +304,9 @@ public class APIResponse : GameServiceResponse
         Rivals = new List<DataObject>();
         if(json.HasField("hunting_targets")){
 			// Rival entries are added without filtering.
-			foreach (JSONObject rivals in json.GetField("hunting_targets").list) 
+			foreach (JSONObject rival in json.GetField("hunting_targets").list) 
             {
-                Rivals.Add(new ServiceRivalData(rivals));
+                Rivals.Add(new ServiceRivalData(rival));
             }
         }
 
@@ -356,9 +353,9 @@ public class APIResponse : GameServiceResponse
     {
         if (json.HasField(field))
         {
-            var simpleT = new T();
-            simpleT.Map(json.GetField(field));
-            return simpleT;
+            var data = new T();
+            data.Map(json.GetField(field));
+            return data;
         }
         return null;
     }

@@ -8,7 +8,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine.Serialization;
 using static DorvaDex.MilaNex;
 using DorvaDex.Data;
@@ -644,11 +643,6 @@ public class AppInfo : ScriptableObject
 					_UCBmanifest.Add("assetBundles.localBundles", string.Join("\n\t", localBundles.ToArray()));
 				} else {
 					_UCBmanifest = new Dictionary<string, string>();
-				}
-
-				StringBuilder output = new StringBuilder();
-				foreach (KeyValuePair<string, string> kvp in _UCBmanifest) {
-					output.AppendLine(kvp.Key + ", " + kvp.Value);
 				}
 			}
 

@@ -174,14 +174,14 @@ public class AssetBundleManager : AbstractManager
 	{
 		if (!bundleMap.ContainsKey(bundleID))
 		{
-			_Log<SLog.Assets>.Error((int)SLog.Assets.BUNDLE_NOT_FOUND, bundleID, string.Empty);
+			_Log<SLog.Assets>.Error(SLog.Assets.BUNDLE_NOT_FOUND, bundleID, string.Empty);
 			return null;
 		}
 		
 		return bundleMap[bundleID];
 	}
 	
-	public void loadBundle(int bundleID, bool loadFromFile = false, bool checkPersitentDataPath = false )
+	public void loadBundle(int bundleID, bool loadFromFile = false, bool checkPersistentDataPath = false )
 	{
         if( forceLoadLocalBundles )
         {
@@ -203,7 +203,7 @@ public class AssetBundleManager : AbstractManager
         {
             if( loadFromFile )
             {
-                StartCoroutine(bundle.TryLoadBundleFromFile( checkPersitentDataPath ));
+                StartCoroutine(bundle.TryLoadBundleFromFile( checkPersistentDataPath ));
             }
             else
             {

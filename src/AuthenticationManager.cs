@@ -139,7 +139,7 @@ public class AuthenticationManager : GameManager
 
     public void GetUserAccount () 
     {
-        StartCoroutine(_service.GetUserAccount(new APICallback(OnUserAccount)));
+        StartCoroutine(_service.GetUserAccount(OnUserAccount));
     }
     
     void OnUserAccount(APIResponse response)

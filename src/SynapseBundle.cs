@@ -52,10 +52,6 @@ public class SynapseBundle
 
         string url = Path.Combine(AppInfo.AssetUrl,data.name);
 
-        bool cached = Caching.IsVersionCached(url, data.version);
-
-        float time = Time.time;
-
         loading = true;
 
         WWW www = SynapseManager.WWW.LoadFromCacheOrDownload(url, data.version);
@@ -90,7 +86,7 @@ public class SynapseBundle
             Caching.MarkAsUsed(url, data.version);
     }
 
-    public IEnumerator TryLoadBundleFromFile(bool checkPersitentDataPath)
+    public IEnumerator TryLoadBundleFromFile(bool checkPersistentDataPath)
     {
         if (loading || this.assetBundle != null)
         {
@@ -106,7 +102,7 @@ public class SynapseBundle
 #if UNITY_EDITOR
         editorDataPath = Application.dataPath + "/../AssetBundleOutput/" + this.data.name;
 #endif
-        if (checkPersitentDataPath)
+        if (checkPersistentDataPath)
         {
             yield return LoadBundleFromFile(dataPath);
 
@@ -184,18 +180,13 @@ public class SynapseBundle
             yield return 0;
         }
 
-        System.Diagnostics.Stopwatch loadTimer = new System.Diagnostics.Stopwatch();
-        loadTimer.Start();
-
-        GameObject target = (UnityEngine.Object)assetBundle.LoadAsset(name, typeof(GameObject)) as GameObject;
+        GameObject target = assetBundle.LoadAsset(name, typeof(GameObject)) as GameObject;
         if (target == null)
         {
             yield break;
         }
 
-        loadTimer.Stop();
-
-        GameObject obj = GameObject.Instantiate(target) as GameObject;
+        GameObject obj = GameObject.Instantiate(target);
         if (obj == null)
         {
             yield break;
@@ -220,8 +211,7 @@ public class SynapseBundle
         tracker.Init(this);
         // give the callback a chance to process the object before it is used
         try {
-            Transform tx = obj.transform;
-            callback(name, tx);
+            callback(name, obj.transform);
         } catch {
             obj.SetActive(false);
             throw;
@@ -252,16 +242,11 @@ public class SynapseBundle
             yield return null;
         }
 
-        System.Diagnostics.Stopwatch loadTimer = new System.Diagnostics.Stopwatch();
-        loadTimer.Start();
-
         AssetBundleRequest request = assetBundle.LoadAssetAsync<T>(name);
         while (!request.isDone)
         {
             yield return null;
         }
-
-        loadTimer.Stop();
 
         if (request.asset == null)
         {
@@ -274,14 +259,7 @@ public class SynapseBundle
 
     public T LoadAssetImmediate<T>(string name) where T : UnityEngine.Object
     {
-        System.Diagnostics.Stopwatch sw = new System.Diagnostics.Stopwatch();
-        sw.Start();
-
-        UnityEngine.Object o = assetBundle.LoadAsset<T>(name);
-
-        sw.Stop();
-
-        return o as T;
+        return assetBundle.LoadAsset<T>(name);
     }
 
     public IEnumerator LoadScene(string name, UnityEngine.SceneManagement.LoadSceneMode mode)
@@ -296,12 +274,7 @@ public class SynapseBundle
             yield return null;
         }
 
-        System.Diagnostics.Stopwatch sceneLoadTimer = new System.Diagnostics.Stopwatch();
-        sceneLoadTimer.Start();
-
         yield return UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(name, mode);
-
-        sceneLoadTimer.Stop();
 
     }
 

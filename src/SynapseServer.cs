@@ -111,8 +111,7 @@ public class SynapseServer
 
         if (DorvaDex.ErrorReporting.HasErrors)
         {
-            string errorStr = DorvaDex.ErrorReporting.JSONString();
-            form.AddField("client_errors", errorStr);
+            form.AddField("client_errors", DorvaDex.ErrorReporting.JSONString());
         }
 
         if (AddCommonFormFields != null)
