@@ -79,7 +79,7 @@ public class AutoBattlePopup : Popup
     {
         if (requestMissionData)
         {
-            Managers.Mission.GetMissionData(new APICallback((response) => 
+            Managers.Mission.GetMissionData((response) => 
             {
                 // Reads the campaign as the response refreshed it.
                 if (Managers.Mission.getCampaignByID(currentCampaign.CampaignID).MaxAutoBattles <= 0)
@@ -91,7 +91,7 @@ public class AutoBattlePopup : Popup
                 {
                     LoadMissionBattle(Managers.Mission.getCampaignByID(currentCampaign.CampaignID), false);
                 }
-            }));
+            });
         }
         this.currentCampaign = currentCampaign;
         this.SetAmount(currentCampaign.MaxAutoBattles);
@@ -129,17 +129,17 @@ public class AutoBattlePopup : Popup
     {
         this.shadow.SetActive(false);
         // Each handler subscribed here is removed in OnDisable, so a disabled popup ignores drags.
-        FingerGestures.OnFingerDragBegin += new FingerGestures.FingerDragBeginEventHandler(FingerGestures_OnFingerDragBegin);
-        FingerGestures.OnFingerDragMove += new FingerGestures.FingerDragMoveEventHandler(FingerGestures_OnFingerDragMove);
-        FingerGestures.OnFingerDragEnd += new FingerGestures.FingerDragEndEventHandler(FingerGestures_OnFingerDragEnd);
+        FingerGestures.OnFingerDragBegin += FingerGestures_OnFingerDragBegin;
+        FingerGestures.OnFingerDragMove += FingerGestures_OnFingerDragMove;
+        FingerGestures.OnFingerDragEnd += FingerGestures_OnFingerDragEnd;
         Messenger.AddListener("COMBAT_RESPONSE", ClosePopup);
     }
     
     private void OnDisable()
     {
-        FingerGestures.OnFingerDragBegin -= new FingerGestures.FingerDragBeginEventHandler(FingerGestures_OnFingerDragBegin);
-        FingerGestures.OnFingerDragMove -= new FingerGestures.FingerDragMoveEventHandler(FingerGestures_OnFingerDragMove);
-        FingerGestures.OnFingerDragEnd -= new FingerGestures.FingerDragEndEventHandler(FingerGestures_OnFingerDragEnd);
+        FingerGestures.OnFingerDragBegin -= FingerGestures_OnFingerDragBegin;
+        FingerGestures.OnFingerDragMove -= FingerGestures_OnFingerDragMove;
+        FingerGestures.OnFingerDragEnd -= FingerGestures_OnFingerDragEnd;
         Messenger.RemoveListener("COMBAT_RESPONSE", ClosePopup);
     }
     
@@ -175,10 +175,10 @@ public class AutoBattlePopup : Popup
         {
             return;
         }
-        Vector3 vector = ScreenUtil.ToWorldPos(fingerPos);
+        Vector3 worldPos = ScreenUtil.ToWorldPos(fingerPos);
         // Clamping to the markers keeps the handle on the track even when the finger moves past
         // either end.
-        float splitX = Mathf.Clamp(vector.x, this.min.position.x, this.max.position.x);
+        float splitX = Mathf.Clamp(worldPos.x, this.min.position.x, this.max.position.x);
         val.position = ScreenUtil.ToWholeVector(new Vector3(splitX, this._valStartPos.y, this._valStartPos.z));
         this.RefreshLabels();
     }

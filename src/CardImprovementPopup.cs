@@ -40,8 +40,7 @@ public class CardImprovementPopup : Popup
 	/// </summary>
 	public void OnDisable()
 	{
-		TabButton button = null;
-		button = tabCollection.GetButton("embed");
+		TabButton button = tabCollection.GetButton("embed");
 		if(button)
 		{
 			button.tabPanel.GetComponent<RuneEmbedPanel>().SetUnitTo(null);

@@ -165,7 +165,7 @@ public class DebugController : MonoBehaviour
         crashObjects = new List<GameObject>();
         while (true)
         {
-            crashObjects.Add( (GameObject)Instantiate(CrashObjectTemplate) );
+            crashObjects.Add( Instantiate(CrashObjectTemplate) );
         }   
     }
 }

@@ -24,7 +24,7 @@ public class GuildWarPopup : MonoBehaviour, IGuildChallenge
 	/// Bundle number passed with every sprite swap and with the castle and victory tower asset
 	/// loads.
 	/// </summary>
-	const int ICONS_BUNLE = 26;
+	const int ICONS_BUNDLE = 26;
 
 	[SerializeField]
 	tk2dBaseSprite HomePointsIcon;
@@ -202,13 +202,13 @@ public class GuildWarPopup : MonoBehaviour, IGuildChallenge
 		HomeGuildProgress.Animate = false;
 		RefreshEmpty();
 		HomeGuildProgress.Animate = true;
-		Managers.Sprite.SwapSprite(HomePointsIcon, TSprite.UI, HOME_POINTS_ICON, ICONS_BUNLE);
-		Managers.Sprite.SwapSprite(AwayPointsIcon, TSprite.UI, AWAY_POINTS_ICON, ICONS_BUNLE);
-		Managers.Sprite.SwapSprite(VsIcon, TSprite.UI, VS_RIBBON, ICONS_BUNLE);
-		Managers.Sprite.SwapSprite(BannerIcon, TSprite.UI, BANNER, ICONS_BUNLE);
-		Managers.Sprite.SwapSprite(EnergyCostIcon, TSprite.UI, ATTACK_ICON, ICONS_BUNLE);
-		Managers.Sprite.SwapSprite(EnergyIcon, TSprite.UI, ATTACK_ICON, ICONS_BUNLE);
-		Managers.Sprite.SwapSprite(HistoryIcon, TSprite.UI, HISTORY_ICON, ICONS_BUNLE);
+		Managers.Sprite.SwapSprite(HomePointsIcon, TSprite.UI, HOME_POINTS_ICON, ICONS_BUNDLE);
+		Managers.Sprite.SwapSprite(AwayPointsIcon, TSprite.UI, AWAY_POINTS_ICON, ICONS_BUNDLE);
+		Managers.Sprite.SwapSprite(VsIcon, TSprite.UI, VS_RIBBON, ICONS_BUNDLE);
+		Managers.Sprite.SwapSprite(BannerIcon, TSprite.UI, BANNER, ICONS_BUNDLE);
+		Managers.Sprite.SwapSprite(EnergyCostIcon, TSprite.UI, ATTACK_ICON, ICONS_BUNDLE);
+		Managers.Sprite.SwapSprite(EnergyIcon, TSprite.UI, ATTACK_ICON, ICONS_BUNDLE);
+		Managers.Sprite.SwapSprite(HistoryIcon, TSprite.UI, HISTORY_ICON, ICONS_BUNDLE);
 		// Requests fresh data; the listener added above redraws the screen when
 		// "GUILD_WARS_UPDATED" arrives.
 		Managers.Guild.updateWars();
@@ -240,7 +240,7 @@ public class GuildWarPopup : MonoBehaviour, IGuildChallenge
 	private void RefreshEmpty()
 	{
 		if (_timer != null) _timer.StopTimer();
-	    MapPrefab.LoadAsset("guild_war_castles", ICONS_BUNLE, string.Empty);
+	    MapPrefab.LoadAsset("guild_war_castles", ICONS_BUNDLE, string.Empty);
 		HomeGuildName.text = Managers.Guild.myGuildData == null ? AbstractManagers.Localization.Lookup(LocalizationKeys.CLIENT_JOIN_A_GUILD) : Managers.Guild.myGuildData.name;
 		HomeGuildRank.text = AbstractManagers.Localization.Lookup(LocalizationKeys.CLIENT_UNRANKED);
 		HomeGuildPoints.text = "0";
@@ -666,8 +666,8 @@ public class GuildWarPopup : MonoBehaviour, IGuildChallenge
 	/// </summary>
 	void CheckForStatusUpdate()
 	{
-		int status = 0;
-		int savedState = PlayerPrefs.GetInt("guild_war_message_status", 0);
+		int status = GUILD_WAR_STATUS_WAITING;
+		int savedState = PlayerPrefs.GetInt("guild_war_message_status", GUILD_WAR_STATUS_WAITING);
 		var showWar = eventData != null && warEventData.MatchStartTime < AbstractManagers.GameTime.seconds;
 		if (showWar)
 		{
@@ -726,7 +726,7 @@ public class GuildWarPopup : MonoBehaviour, IGuildChallenge
 				var current = Array.Find(assets, p => p.gameObject != MessengerAsset.gameObject);
 				if (current != null)
 				{
-					current.LoadAsset("guildwar_victoryTower", ICONS_BUNLE, string.Empty);
+					current.LoadAsset("guildwar_victoryTower", ICONS_BUNDLE, string.Empty);
 				}
 			});
 			MessengerAsset.LoadAsset("guild_war_victory", 0, "UI/");

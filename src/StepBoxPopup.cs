@@ -159,12 +159,12 @@ public class StepBoxPopup : Popup
 		var popup = Managers.Popup.LoadPopup(GachaBoxPopupPath);
 		if (popup)
 		{
-			var cardInfo = popup.GetComponent<GachaPopup>();
-			if (cardInfo)
+			var gachaPopup = popup.GetComponent<GachaPopup>();
+			if (gachaPopup)
 			{
 				// The box contents come from the step box rather than from a separate store
 				// lookup.
-				cardInfo.OpenPopup(null, storeItem.ItemID, stepBox.Box);
+				gachaPopup.OpenPopup(null, storeItem.ItemID, stepBox.Box);
 			}
 		}
 	}
