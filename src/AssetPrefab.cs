@@ -8,7 +8,7 @@ using UnityEngine;
 
 
 public class AssetPrefab : MonoBehaviour {
-    GameObject prefab;
+    GameObject instance;
     string expectedAssetName;
     string currentAsset;
     System.Action callback;
@@ -28,12 +28,12 @@ public class AssetPrefab : MonoBehaviour {
 
     public void ClearAsset()
     {
-        if( prefab != null )
+        if( instance != null )
         {
-            prefab.transform.parent = null;
-            prefab.SetActive( false );
-            Destroy( prefab );
-            prefab = null;
+            instance.transform.parent = null;
+            instance.SetActive( false );
+            Destroy( instance );
+            instance = null;
             currentAsset = null;
         }
     }
@@ -65,8 +65,8 @@ public class AssetPrefab : MonoBehaviour {
         }
         else
         {
-            Object preFab = Resources.Load( localPrefix + assetName, typeof( Transform ) );
-            Transform t = ( Transform )Instantiate( preFab, transform.position, transform.rotation );
+            Object prefab = Resources.Load( localPrefix + assetName, typeof( Transform ) );
+            Transform t = ( Transform )Instantiate( prefab, transform.position, transform.rotation );
 
             OnLoadAsset( assetName, t );
         }
@@ -79,7 +79,7 @@ public class AssetPrefab : MonoBehaviour {
             // Clears again so that, if the same name was requested twice, only the later arrival
             // stays attached.
             ClearAsset();
-            this.prefab = t.gameObject;
+            this.instance = t.gameObject;
             t.parent = transform;
             t.localPosition = Vector3.zero;
             t.localScale = Vector3.one;

@@ -34,10 +34,10 @@ public class CraftingFillHelper : MonoBehaviour {
 	{
 		// Lerp clamps percent to 0..1. For example, with minHeight 0 and maxHeight 2, 0.5 gives 1,
 		// so _HeightMin is 0 and _HeightMax is 1. The band is always one unit wide.
-		float thing = Mathf.Lerp (minHeight, maxHeight, percent);
+		float height = Mathf.Lerp (minHeight, maxHeight, percent);
 		for (int i = 0; i < mats.Count; i++) {
-			mats[i].SetFloat ("_HeightMin", thing - 1.0f);
-			mats[i].SetFloat ("_HeightMax", thing);
+			mats[i].SetFloat ("_HeightMin", height - 1.0f);
+			mats[i].SetFloat ("_HeightMax", height);
 		}
 	}
 }

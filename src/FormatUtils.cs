@@ -16,20 +16,20 @@ public static class FormatUtils
 	{
 		seconds = Math.Max(0, seconds);
 		long days = seconds / 86400, hours = seconds / 3600 % 24, minutes = seconds / 60 % 60;
-		LocalizationManager text = AbstractManagers.Localization;
+		LocalizationManager localization = AbstractManagers.Localization;
 		if (days > 0)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_D_H, days, hours);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_D_H, days, hours);
 		}
 		if (hours > 0)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_H_M, hours, minutes);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_H_M, hours, minutes);
 		}
 		if (minutes > 0)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_M_S, minutes, seconds % 60);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_M_S, minutes, seconds % 60);
 		}
-		return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_S, seconds);
+		return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_S, seconds);
 	}
 
 	/// <summary>
@@ -39,14 +39,14 @@ public static class FormatUtils
 	{
 		seconds = Math.Max(0, seconds);
 		long days = seconds / 86400, hours = seconds / 3600 % 24, minutes = seconds / 60 % 60;
-		LocalizationManager text = AbstractManagers.Localization;
+		LocalizationManager localization = AbstractManagers.Localization;
 		if (days > 0)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_D_H_M_S, days, hours, minutes, seconds % 60);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_D_H_M_S, days, hours, minutes, seconds % 60);
 		}
 		if (hours > 0)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_H_M_S, hours, minutes, seconds % 60);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_H_M_S, hours, minutes, seconds % 60);
 		}
 		return TimeConcise(seconds);
 	}
@@ -57,20 +57,20 @@ public static class FormatUtils
 	public static string TimeBallpark(long seconds)
 	{
 		seconds = Math.Max(0, seconds);
-		LocalizationManager text = AbstractManagers.Localization;
+		LocalizationManager localization = AbstractManagers.Localization;
 		if (seconds >= 86400)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_D, seconds / 86400);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_D, seconds / 86400);
 		}
 		if (seconds >= 3600)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_H, seconds / 3600);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_H, seconds / 3600);
 		}
 		if (seconds >= 60)
 		{
-			return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_M, seconds / 60);
+			return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_M, seconds / 60);
 		}
-		return text.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_S, seconds);
+		return localization.FormatLookup(LocalizationKeys.CLIENT_FMT_TIME_S, seconds);
 	}
 
 	/// <summary>

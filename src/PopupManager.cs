@@ -23,7 +23,7 @@ public class PopupManager : BasicManager
 		{
 			return null;
 		}
-		Popup popup = ((GameObject)Instantiate(prefab)).GetComponent<Popup>();
+		Popup popup = Instantiate(prefab).GetComponent<Popup>();
 		if (popup != null)
 		{
 			OpenPopup(popup);

@@ -23,7 +23,7 @@ public class PrefabSpawner : MonoBehaviour
 
         if (temp != null)
         {
-            temp = GameObject.Instantiate(temp) as Transform;
+            temp = GameObject.Instantiate(temp);
 
             // The local transform is reset after parenting, so the clone sits at the spawner's
             // origin at unit scale.

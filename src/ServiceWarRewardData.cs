@@ -52,20 +52,18 @@ public class ServiceWarRewardData : ServiceData
 	{
 		base.Map (json);
 
-		JSONObject warObject = json;
+		ID = json.ToJSONString("id", string.Empty);
+		rank = json.ToJSONInt("rank", 1);
+		min_points = json.ToJSONInt("min_points", 0);
 
-		ID = warObject.ToJSONString("id", string.Empty);
-		rank = warObject.ToJSONInt("rank", 1);
-		min_points = warObject.ToJSONInt("min_points", 0);
-
-		if(warObject.HasField("card"))
+		if(json.HasField("card"))
 		{
-			card = warObject.GetField("card").ToJSONInt("id", 0);
+			card = json.GetField("card").ToJSONInt("id", 0);
 		}
 
-		if(warObject.HasField("pack"))
+		if(json.HasField("pack"))
 		{
-			pack = warObject.GetField("pack").ToJSONInt("id", 0);
+			pack = json.GetField("pack").ToJSONInt("id", 0);
 		}
 	}
 }
