@@ -173,7 +173,7 @@ public class CardsTurnAboutPanel : TurnAboutPanel
 		}
 		else
 		{
-			_elementData = _unfilteredData.Cast<DataObject>().ToList();
+			_elementData = _unfilteredData.ToList();
 		}
 		
 		// Sorting runs after filtering, so order always comes from Managers.Card.CardComparision.
@@ -246,7 +246,6 @@ public class CardsTurnAboutPanel : TurnAboutPanel
 		Refresh();
 	}
 
-	private static System.Comparison<DataObject> blc;
 	#endregion
 	#region events
 	/// <summary>

@@ -42,10 +42,9 @@ public class CombatSkillBacklash : CombatSkill
 			
 		// Negative action values are clamped to zero before any health or damage change.
 		int value = Mathf.Max(0,actionValue);
-		int cardID = target.UniqueID;
 
 		//backlash hurts opponent directly
-		if(cardID < 0)
+		if(target.UniqueID < 0)
 		{
 			_controller.OpponentArea.AdjustHealth(-value);
 		}

@@ -22,8 +22,8 @@ public class UICardAnimationFollow : MonoBehaviour {
 		if ( card == null ) return;
 
 		// Running iTweens on the tracker are removed so they don't fight this animation.
-		var remover = card.AnimatorTracker.GetComponents<iTween>();
-		foreach (var r in remover)
+		var tweens = card.AnimatorTracker.GetComponents<iTween>();
+		foreach (var r in tweens)
 		{
 			Destroy(r);
 		}

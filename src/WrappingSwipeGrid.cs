@@ -15,12 +15,12 @@ public class WrappingSwipeGrid : SwipeGrid
 	protected override void UpdateElements()
 	{
 		EnsureLoaded();
-		bUpdateElements(_prevElements, _page - 1);
-		bUpdateElements(_elements, _page);
-		bUpdateElements(_nextElements, _page + 1);		
+		UpdatePageElements(_prevElements, _page - 1);
+		UpdatePageElements(_elements, _page);
+		UpdatePageElements(_nextElements, _page + 1);		
 	}
 	
-	private void bUpdateElements<T>(List<T> elements, int page) where T : GridElement
+	private void UpdatePageElements<T>(List<T> elements, int page) where T : GridElement
 	{
 		// Recomputed on every fill, e.g. 2 rows by 3 columns with 13 items give pages 0 to 2; with
 		// no items the integer division gives 0.
@@ -29,9 +29,8 @@ public class WrappingSwipeGrid : SwipeGrid
 		
 		var dataIndex = page * gridRows * gridCols;
 		
-		foreach (T e in elements)
+		foreach (T gridElement in elements)
 		{
-			var gridElement = (GridElement)e;
 			var index = dataIndex;
 			// Negative indices wrap too, e.g. page -1 with 13 items starts at -6, which maps to 7;
 			// with a single item there is no wrap, so only index 0 is shown.
