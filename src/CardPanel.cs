@@ -484,7 +484,7 @@ public abstract class CardPanel : MonoBehaviour
             emptySlotObj.transform.parent = CardAnchor;
             
             // create new card
-            Transform card = Instantiate(CardTemplate) as Transform;
+            Transform card = Instantiate(CardTemplate);
             // The parent is set before scale and position, so both are measured in CardAnchor's
             // space.
             card.transform.parent = CardAnchor;
@@ -547,7 +547,7 @@ public abstract class CardPanel : MonoBehaviour
         // receives the current filter values.
         if (_filterSettings == null)
         {
-            _filterSettings = Instantiate(FilterSettings) as FilterPopup;
+            _filterSettings = Instantiate(FilterSettings);
         }
         
         _filterSettings.OpenPopup(this.gameObject, FilterRarity, FilterFaction, FilterUnitType);

@@ -231,7 +231,7 @@ public class CardsTurnAboutPanel : TurnAboutPanel
 			_filterPopup = GameObject.Instantiate(this.FilterPopup);
 		}
 		
-		_filterPopup.callback = new GeneralFilterPopup.FilterCallback(OnFilterUpdated);
+		_filterPopup.callback = OnFilterUpdated;
 		_filterPopup.OpenPopup();
 	}
 
