@@ -7,7 +7,6 @@
  * their key is missing, except Decks, StorePacks, PromoCards, Rivals and Reports, which are always
  * made.
  */
-using System;
 using System.Collections.Generic;
 using DorvaDex.Data;
 using UnityEngine;
